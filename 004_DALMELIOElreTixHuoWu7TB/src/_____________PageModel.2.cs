@@ -1,0 +1,44 @@
+using DALMELIO.CompanyPkg;
+using DALMELIO.Framework;
+using System.Collections.ObjectModel;
+
+namespace DALMELIO.ElreTix.HuoWu7.TB
+{
+    /// <summary>
+    /// 财务报表
+    /// </summary>
+    public partial class 一资格审查资料_九财务报表PageModel : HtmlPageModel
+    {
+        /// <summary>
+        /// 投标企业
+        /// </summary>
+        public ObservableCollection<QYK企业> 投标企业
+        {
+            get { return G7QYK.企业; }
+        }
+
+        protected override string ValidateExpr(string columnName)
+        {
+            return "";
+        }
+
+        /// <summary>
+        /// ValidateExpr reports nothing, and both counts are zero, so this page never adds to the
+        /// error total.
+        /// </summary>
+        public override int SumErrorCount()
+        {
+            var count = 0;
+
+            return count;
+        }
+
+        public override int SumErrorCount(string bookmark)
+        {
+            var count = 0;
+
+            return count;
+        }
+
+    }
+}

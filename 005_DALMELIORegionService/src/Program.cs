@@ -70,8 +70,10 @@ namespace DALMELIO.RegionService
 
                 BindingWithParentProcess();
                 // The host's main window handle is passed to the form as the owner. If the parent
-                // process is gone, GetProcessById throws and startup is logged as failed.
-                Application.Run(new frmRegistService(key, service_display, Process.GetProcessById(ParentProcessId).MainWindowHandle));
+                // process is gone, GetProcessById throws and startup is logged as failed. The Process
+                // is disposed at once: under Mono an undisposed one keeps a dead parent "found".
+                IntPtr parentHandle; using (var parent = Process.GetProcessById(ParentProcessId)) parentHandle = parent.MainWindowHandle;
+                Application.Run(new frmRegistService(key, service_display, parentHandle));
 
                 #endregion
             }
@@ -148,7 +150,7 @@ namespace DALMELIO.RegionService
                         // GetProcessById throws once the parent has exited. That lands in the
                         // catch below, which unhooks, calls the quit callback and kills this
                         // process.
-                        var p = Process.GetProcessById(ParentProcessId);
+                        Process.GetProcessById(ParentProcessId).Dispose();
                     }
                     catch
                     {

@@ -1,4 +1,5 @@
 using DALMELIO.Framework;
+using DALMELIO.ElreTix.FangJianShiZheng.Viewer;
 using Hprose.Server;
 using System;
 using System.Collections.Generic;

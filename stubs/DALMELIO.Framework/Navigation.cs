@@ -1,0 +1,110 @@
+// 替身：宿主的页面模型与导航（菜单树、工具按钮、插件基类）；不含 WPF 类型。
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+
+namespace DALMELIO.Framework
+{
+    public delegate void ToolCommand(object sender);
+
+    public class NotifyModel : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public void RaisePropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+    }
+
+    public class PageModelBase : NotifyModel
+    {
+        public virtual int SumErrorCount() => 0;
+    }
+
+    public abstract class WpfPageModel : PageModelBase
+    {
+    }
+
+    /// <summary>
+    /// 导航树节点
+    /// </summary>
+    public class NavMenu
+    {
+        public NavMenu(string header, WpfPageModel page, string third = "")
+        {
+            Header = header;
+            PageModel = page;
+        }
+
+        public string Header { get; set; }
+
+        public WpfPageModel PageModel { get; set; }
+    }
+
+    /// <summary>
+    /// 工具栏按钮
+    /// </summary>
+    public class NavTool
+    {
+        public NavTool(string title)
+        {
+            Title = title;
+        }
+
+        public string Title { get; }
+
+        public string IcoImage { get; set; }
+
+        public ToolCommand Command { get; set; }
+
+        public Func<bool> Enabled { get; set; } = () => true;
+    }
+
+    /// <summary>
+    /// 左侧导航树 + 右侧页面
+    /// </summary>
+    public class NavTreeMainPageModel : WpfPageModel
+    {
+        public NavTreeMainPageModel(ObservableCollection<NavMenu> menus)
+        {
+            NavTree = menus;
+        }
+
+        public ObservableCollection<NavMenu> NavTree { get; set; }
+
+        public NavMenu SelectMenu { get; set; }
+
+        public override int SumErrorCount() => NavTree.Sum(m => m.PageModel?.SumErrorCount() ?? 0);
+    }
+
+    /// <summary>
+    /// 显示并签章一个 PDF 文件的页面
+    /// </summary>
+    public class SignaturePageModel : WpfPageModel
+    {
+        public SignaturePageModel(string file, bool canSign, bool readOnly)
+        {
+            File = file;
+        }
+
+        public string File { get; }
+    }
+
+    /// <summary>
+    /// 查看器程序的插件基类
+    /// </summary>
+    public abstract class GEBViewerBase
+    {
+        public abstract string Version { get; }
+
+        public abstract bool AcceptFile(string file);
+
+        public abstract void CreateModel();
+
+        public abstract void InitWorkBench();
+
+        public abstract WpfPageModel AcceptAndOpen(string file);
+    }
+}

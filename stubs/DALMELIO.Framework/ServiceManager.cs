@@ -1,0 +1,88 @@
+// 替身：厂商框架的服务入口（宿主 GEB7 工作台提供的日志、根目录、工作台、地区与解决方案服务）。
+// 本机没有宿主程序：日志写到标准错误输出，其余为宿主在启动时填写的普通属性。
+using System;
+using System.Collections.ObjectModel;
+
+namespace DALMELIO.Framework
+{
+    public static class ServiceManager
+    {
+        /// <summary>
+        /// 宿主程序的数据根目录
+        /// </summary>
+        public static string AppRoot { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
+
+        public static bool IsDebug { get; set; }
+
+        public static RegionInfo Region { get; } = new RegionInfo();
+
+        public static SlnServiceInfo SlnService { get; } = new SlnServiceInfo();
+
+        public static WorkBench WorkBenchService { get; } = new WorkBench();
+
+        public static Logger LoggerFacade { get; } = new Logger();
+
+        public static void LogDebug(string msg) => LoggerFacade.Write("DEBUG", msg, null);
+
+        public static void LogError(string msg, Exception ex) => LoggerFacade.Error(msg, ex);
+
+        public static void LogError(Exception ex) => LoggerFacade.Error(ex);
+    }
+
+    public class Logger
+    {
+        public void Error(string msg, Exception ex) => Write("ERROR", msg, ex);
+
+        public void Error(Exception ex) => Write("ERROR", ex?.Message, ex);
+
+        internal void Write(string level, string msg, Exception ex)
+        {
+            Console.Error.WriteLine($"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff} [{level}] {msg}{(ex == null ? "" : Environment.NewLine + ex)}");
+        }
+    }
+
+    /// <summary>
+    /// 当前地区专业：标识与各类文件的扩展名（带点），由宿主设置
+    /// </summary>
+    public class RegionInfo
+    {
+        public string 专业标识 { get; set; }
+
+        public ExtNames 扩展名 { get; } = new ExtNames();
+
+        public class ExtNames
+        {
+            public string 招标文件 { get; set; }
+            public string 答疑文件 { get; set; }
+            public string 投标文件 { get; set; }
+            public string 未加密投标文件 { get; set; }
+            public string 控制价文件 { get; set; }
+        }
+    }
+
+    public class SlnServiceInfo
+    {
+        /// <summary>
+        /// 当前打开的解决方案
+        /// </summary>
+        public Solution CurrentSln { get; set; } = new Solution();
+    }
+
+    public class Solution
+    {
+        /// <summary>
+        /// 解决方案的工作目录
+        /// </summary>
+        public string WorkDir { get; set; }
+    }
+
+    /// <summary>
+    /// 工作台：工具栏与调试工具
+    /// </summary>
+    public class WorkBench
+    {
+        public ObservableCollection<NavTool> ToolPads { get; } = new ObservableCollection<NavTool>();
+
+        public ObservableCollection<NavTool> DebugTools { get; } = new ObservableCollection<NavTool>();
+    }
+}

@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using DALMELIO.Framework;
+using Xunit;
+
+namespace DALMELIO.Tests
+{
+    public class RegionServiceTests
+    {
+        private static string Driver => Path.Combine(RegionServiceHost.Out, "DALMELIO.CALock.dll");
+
+        private static string TempDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "dalmelio-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void Connect_answers_the_process_id_and_accepts_the_parent()
+        {
+            using (var host = new RegionServiceHost("security"))
+            {
+                Assert.Equal(host.Service.Id, (int)host.Call("_Connect_Region_Service")["result"]);
+                Assert.Null(host.Call("_Regist_Parent", 1234L)["error"]);
+            }
+        }
+
+        [Fact]
+        public void Registering_the_driver_publishes_its_methods_and_a_bid_round_trips()
+        {
+            var dir = TempDir();
+            var zip = Path.Combine(dir, "bid.zip");
+            File.WriteAllText(zip, "投标文件内容");
+            using (var host = new RegionServiceHost("security"))
+            {
+                Assert.False((bool)host.Call("_Is_Registed_Module")["result"]);
+                Assert.Contains("未发布的方法", (string)host.Call("TBDecryptFile", "x")["error"]);
+                Assert.Null(host.Call("_Register_Module", Driver)["error"]);
+                Assert.True((bool)host.Call("_Is_Registed_Module")["result"]);
+
+                var encrypted = host.Call("EncryptFile", zip, SoftLock.Current.PublicKey, "", "", "");
+                var cryptograph = (string)encrypted["args"][2];
+                Assert.Equal((string)host.Call("GetEhashByFile", zip)["result"], (string)encrypted["args"][3]);
+                var inner = (string)host.Call("TBDecryptFile", (string)encrypted["result"])["result"];
+                var output = Path.Combine(dir, "out.zip");
+                Assert.Null(host.Call("ZBDecryptFile", cryptograph, output, inner)["error"]);
+                Assert.Equal("投标文件内容", File.ReadAllText(output));
+            }
+        }
+
+        [Fact]
+        public void Registering_a_missing_file_or_a_dll_without_driver_fails()
+        {
+            using (var host = new RegionServiceHost("signature"))
+            {
+                Assert.Equal("注册签章服务异常，请确保签章驱动已安装。", (string)host.Call("_Register_Module", "/no/such/driver.dll")["error"]);
+                Assert.Equal("注册签章服务异常，请确保签章驱动已安装。", (string)host.Call("_Register_Module", Path.Combine(RegionServiceHost.Out, "NetOffice.dll"))["error"]);
+                Assert.False((bool)host.Call("_Is_Registed_Module")["result"]);
+            }
+        }
+
+        [Fact]
+        public void Environment_check_runs_the_driver_checkers_or_skips()
+        {
+            using (var host = new RegionServiceHost("security"))
+            {
+                var result = host.Call("Check_Module_Environment", Driver)["result"];
+                Assert.True((bool)result["Result"]);
+                Assert.Equal($"已识别CA锁[{SoftLock.Current.锁硬件序列号}]", (string)result["Messages"].Single());
+
+                result = host.Call("Check_Module_Environment", Path.Combine(RegionServiceHost.Out, "NetOffice.dll"))["result"];
+                Assert.Equal("未实现接口，跳过检查", (string)result["Messages"].Single());
+            }
+        }
+
+        private static void WriteDocx(string path, string text)
+        {
+            using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
+            {
+                void Add(string name, string content)
+                {
+                    using (var w = new StreamWriter(zip.CreateEntry(name).Open())) w.Write(content);
+                }
+                Add("[Content_Types].xml", "<?xml version=\"1.0\"?><Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/word/document.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.wordprocessingml.document.main+xml\"/></Types>");
+                Add("_rels/.rels", "<?xml version=\"1.0\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"word/document.xml\"/></Relationships>");
+                Add("word/document.xml", $"<?xml version=\"1.0\"?><w:document xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\"><w:body><w:p><w:r><w:t>{text}</w:t></w:r></w:p></w:body></w:document>");
+            }
+        }
+
+        /// <summary>
+        /// 加密的 .docx：复合文档，目录中有 EncryptedPackage 流
+        /// </summary>
+        private static void WriteEncryptedDocx(string path)
+        {
+            var bytes = new byte[1024];
+            BitConverter.GetBytes(0xE11AB1A1E011CFD0).CopyTo(bytes, 0);
+            BitConverter.GetBytes((ushort)9).CopyTo(bytes, 0x1E);
+            var name = Encoding.Unicode.GetBytes("EncryptedPackage\0");
+            name.CopyTo(bytes, 512 + 128);
+            BitConverter.GetBytes((ushort)name.Length).CopyTo(bytes, 512 + 128 + 64);
+            File.WriteAllBytes(path, bytes);
+        }
+
+        [Fact]
+        public void Document_service_converts_word_to_pdf_and_refuses_encrypted_files()
+        {
+            var dir = TempDir();
+            var docx = Path.Combine(dir, "说明.docx");
+            WriteDocx(docx, "投标说明");
+            var encrypted = Path.Combine(dir, "加密.docx");
+            WriteEncryptedDocx(encrypted);
+            var pdf = Path.Combine(dir, "说明.pdf");
+            using (var host = new RegionServiceHost("document"))
+            {
+                Assert.Null(host.Call("_Convert_To_PDF", docx, pdf, "Red", true)["error"]);
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+
+                Assert.Equal("文件导入失败，请清除文件密码后重新导入。", (string)host.Call("_Convert_To_PDF", encrypted, pdf, "Red", true)["error"]);
+                // 输出目录不存在：LibreOffice、WPS、Word 依次失败
+                Assert.StartsWith("调用本机Word转PDF组件失败", (string)host.Call("_Convert_To_PDF", docx, Path.Combine(dir, "无此目录", "x.pdf"), "Red", false)["error"]);
+                Assert.Contains("未发布的方法", (string)host.Call("_Register_Module", Driver)["error"]);
+            }
+        }
+
+        [Fact]
+        public void Service_ends_with_its_parent_after_quitting_the_signature_driver()
+        {
+            using (var host = new RegionServiceHost("signature"))
+            {
+                Assert.Null(host.Call("_Register_Module", Driver)["error"]);
+                Assert.True(host.EndParentAndWait(10));
+                Assert.Contains("签章驱动已退出", host.Log);
+            }
+        }
+
+        [Fact]
+        public void Setting_ini_two_folders_up_turns_on_call_logging_and_off_the_hook()
+        {
+            var root = TempDir();
+            var exeFolder = Path.Combine(root, "bin", "exes");
+            Directory.CreateDirectory(exeFolder);
+            foreach (var f in Directory.GetFiles(RegionServiceHost.Out).Where(f => new[] { ".dll", ".exe", ".config", ".so" }.Contains(Path.GetExtension(f))))
+                File.Copy(f, Path.Combine(exeFolder, Path.GetFileName(f)));
+
+            var host = new RegionServiceHost("security", exeFolder);
+            host.Call("_Is_Registed_Module");
+            host.Dispose();
+            Assert.DoesNotContain("RunProcessService", host.Log);
+            Assert.Contains("弹窗监控已启动", host.Log);
+
+            File.WriteAllText(Path.Combine(root, "setting.ini"), "[system]\nsecurity_debug=True\nhooker_enable=False\n");
+            host = new RegionServiceHost("security", exeFolder);
+            host.Call("_Is_Registed_Module");
+            host.Dispose();
+            Assert.Contains("开始执行[security._Is_Registed_Module]", host.Log);
+            Assert.Contains("完成执行[security._Is_Registed_Module]", host.Log);
+            Assert.DoesNotContain("弹窗监控已启动", host.Log);
+        }
+    }
+}

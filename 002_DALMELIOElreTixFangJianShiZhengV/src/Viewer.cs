@@ -275,9 +275,9 @@ namespace DALMELIO.ElreTix.FangJianShiZheng.Viewer
                     var ZBREncryptPublicKey = doc1.SelectSingleNode("//ZBREncryptPublicKey")?.InnerText;
                     try
                     {
-                        if (!GFileHelper.FileExists(Path.Combine(TempFolder, WorkDir("GEFile.zip")) + ".base64"))
+                        if (!GFileHelper.FileExists(Path.Combine(TempFolder, "GEFile.zip") + ".base64"))
                         {
-                            File.Create(Path.Combine(TempFolder, WorkDir("GEFile.zip")) + ".base64").Close();
+                            File.Create(Path.Combine(TempFolder, "GEFile.zip") + ".base64").Close();
                         }
 
                         GMessageHelper.ShowWarningInfo("进入第一次解密，确保当前插入的锁是投标人的锁后点确定！");
@@ -285,9 +285,9 @@ namespace DALMELIO.ElreTix.FangJianShiZheng.Viewer
                         if(string.IsNullOrEmpty(envelope)) throw new Exception("招标信封第一次解密失败！");
 
                         GMessageHelper.ShowWarningInfo("进入第二次解密，需要更换CA锁为招标的锁然后点确定！");
-                        GIssuance.SecurityService<ISecurityAutoXml>().ZBDecryptFile(Cryptograph, Path.Combine(TempFolder, WorkDir("GEFile.zip")), envelope);
+                        GIssuance.SecurityService<ISecurityAutoXml>().ZBDecryptFile(Cryptograph, Path.Combine(TempFolder, "GEFile.zip"), envelope);
 
-                        if (!GIssuance.File.IsExists(WorkDir("GEFile.zip"))) throw new Exception("验证不通过[缺失 GEFile.zip]");
+                        if (!GIssuance.File.IsExists(Path.Combine(TempFolder, "GEFile.zip"))) throw new Exception("验证不通过[缺失 GEFile.zip]");
 
                     }
                     catch (Exception e)
@@ -374,9 +374,9 @@ namespace DALMELIO.ElreTix.FangJianShiZheng.Viewer
                     doc.Load(path);
 
                     var content = (doc.SelectSingleNode("BDFile/BDFileContent") as XmlElement).InnerText;
-                    if (string.IsNullOrEmpty(content)) throw new Exception("文件信息损坏：UserIdentifier！");
+                    if (string.IsNullOrEmpty(content)) throw new Exception("文件信息损坏：BDFileContent为空！");
                     var sign = (doc.SelectSingleNode("BDFile/BDFileDigitalSignal") as XmlElement).InnerText;
-                    if (string.IsNullOrEmpty(sign)) throw new Exception("文件信息损坏：ZBFileDigitalSignal为空！");
+                    if (string.IsNullOrEmpty(sign)) throw new Exception("文件信息损坏：BDFileDigitalSignal为空！");
                     var zbEncryptPublicKey = (doc.SelectSingleNode("BDFile/ZBRPublicKey") as XmlElement).InnerText;
                     if (string.IsNullOrEmpty(zbEncryptPublicKey)) throw new Exception("文件信息损坏：ZBRPublicKey为空！");
 

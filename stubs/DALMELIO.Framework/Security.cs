@@ -199,11 +199,22 @@ namespace DALMELIO.Framework
         {
             if (!services.TryGetValue(typeof(T), out var service))
             {
-                var dll = Path.Combine(Path.GetDirectoryName(typeof(GIssuance).Assembly.Location), "DALMELIO.CALock.dll");
+                var dll = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DALMELIO.CALock.dll");
                 var type = Assembly.LoadFrom(dll).GetExportedTypes().First(t => typeof(T).IsAssignableFrom(t) && !t.IsAbstract);
                 services[typeof(T)] = service = Activator.CreateInstance(type);
             }
             return (T)service;
+        }
+
+        /// <summary>
+        /// 插入的 CA 锁
+        /// </summary>
+        public static class Security
+        {
+            /// <summary>
+            /// 校验文件的签名（Base64），公钥为签名者锁的公钥
+            /// </summary>
+            public static bool VerifySign(string file, string signature, string publicKey) => SoftLock.Verify(System.IO.File.ReadAllBytes(file), Convert.FromBase64String(signature), publicKey);
         }
 
         public static class File

@@ -74,6 +74,16 @@ namespace DALMELIO.Framework
         /// 解决方案的工作目录
         /// </summary>
         public string WorkDir { get; set; }
+
+        public ProjectInfo Project { get; set; } = new ProjectInfo();
+    }
+
+    public class ProjectInfo
+    {
+        /// <summary>
+        /// 创建工程的程序版本
+        /// </summary>
+        public string CreateVers { get; set; }
     }
 
     /// <summary>

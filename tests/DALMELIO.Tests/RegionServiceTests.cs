@@ -12,13 +12,6 @@ namespace DALMELIO.Tests
     {
         private static string Driver => Path.Combine(RegionServiceHost.Out, "DALMELIO.CALock.dll");
 
-        private static string TempDir()
-        {
-            var dir = Path.Combine(Path.GetTempPath(), "dalmelio-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
         [Fact]
         public void Connect_answers_the_process_id_and_accepts_the_parent()
         {
@@ -32,7 +25,7 @@ namespace DALMELIO.Tests
         [Fact]
         public void Registering_the_driver_publishes_its_methods_and_a_bid_round_trips()
         {
-            var dir = TempDir();
+            var dir = TestFiles.TempDir();
             var zip = Path.Combine(dir, "bid.zip");
             File.WriteAllText(zip, "投标文件内容");
             using (var host = new RegionServiceHost("security"))
@@ -108,7 +101,7 @@ namespace DALMELIO.Tests
         [Fact]
         public void Document_service_converts_word_to_pdf_and_refuses_encrypted_files()
         {
-            var dir = TempDir();
+            var dir = TestFiles.TempDir();
             var docx = Path.Combine(dir, "说明.docx");
             WriteDocx(docx, "投标说明");
             var encrypted = Path.Combine(dir, "加密.docx");
@@ -140,7 +133,7 @@ namespace DALMELIO.Tests
         [Fact]
         public void Setting_ini_two_folders_up_turns_on_call_logging_and_off_the_hook()
         {
-            var root = TempDir();
+            var root = TestFiles.TempDir();
             var exeFolder = Path.Combine(root, "bin", "exes");
             Directory.CreateDirectory(exeFolder);
             foreach (var f in Directory.GetFiles(RegionServiceHost.Out).Where(f => new[] { ".dll", ".exe", ".config", ".so" }.Contains(Path.GetExtension(f))))

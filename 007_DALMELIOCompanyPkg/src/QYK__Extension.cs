@@ -1,6 +1,5 @@
 namespace DALMELIO.CompanyPkg
 {
-    using nbnGlobal;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

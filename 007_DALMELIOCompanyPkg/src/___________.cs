@@ -1,6 +1,6 @@
 using DALMELIO.Framework;
 using DALMELIO.Framework.Controls;
-using DALMELIO.Framework.ServiceManager;
+using static DALMELIO.Framework.ServiceManager;
 using System;
 using System.Linq;
 using System.Windows.Input;

@@ -65,5 +65,17 @@ namespace System
         /// 不是数字时为 0
         /// </summary>
         public static decimal ToSafeDecimal(this string value) => decimal.TryParse(value, out var d) ? d : 0;
+
+        /// <summary>
+        /// 不是整数时为 0
+        /// </summary>
+        public static int ToSafeInt(this string value) => int.TryParse(value, out var i) ? i : 0;
+
+        /// <summary>
+        /// 去掉文件名中不允许的字符
+        /// </summary>
+        public static string ToSafeFileName(this string name) => string.Concat(name.Split(IO.Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }).ToArray()));
+
+        public static T DeserializeObject<T>(this string json) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json);
     }
 }

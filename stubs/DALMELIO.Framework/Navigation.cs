@@ -8,16 +8,6 @@ namespace DALMELIO.Framework
 {
     public delegate void ToolCommand(object sender);
 
-    public class NotifyModel : INotifyPropertyChanged
-    {
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        public void RaisePropertyChanged(string name)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
-        }
-    }
-
     public class PageModelBase : NotifyModel
     {
         public virtual int SumErrorCount() => 0;

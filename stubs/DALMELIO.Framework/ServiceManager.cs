@@ -27,6 +27,11 @@ namespace DALMELIO.Framework
         public static void LogError(string msg, Exception ex) => LoggerFacade.Error(msg, ex);
 
         public static void LogError(Exception ex) => LoggerFacade.Error(ex);
+
+        /// <summary>
+        /// 记录并提示（替身的提示只记录）
+        /// </summary>
+        public static void LogAndShow(Exception ex) => LoggerFacade.Write("SHOW", ex.Message, ex);
     }
 
     public class Logger

@@ -1,8 +1,5 @@
-using DALMELIO.Data;
 using DALMELIO.Framework;
-using DALMELIO.WpfApp.Controls;
-using DALMELIO.WpfApp.Controls.Datagrid;
-using DALMELIO.ElreTix.HuoWu.TB.Events;
+using DALMELIO.ElreTix.HuoWu7.TB;
 using System.Windows;
 using System.Windows.Controls;
 

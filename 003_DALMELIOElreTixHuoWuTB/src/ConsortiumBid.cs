@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using DALMELIO.Framework;
 
-namespace DALMELIO.ElreTix.HuoWu.TB
+namespace DALMELIO.ElreTix.HuoWu7.TB
 {
     /// <summary>
     ///     联合体

@@ -1,14 +1,5 @@
-using CDMMgr.ActionLog;
-
-using DALMELIO.BidderService.MultipleRecords;
-
-using DALMELIO.Bidx.ConsortiumBid;
-
 using DALMELIO.Framework;
-using DALMELIO.ElreTix.HuoWu.DianTi.TB.services;
-
-using ServiceMgr.Framework.WPF.Services;
-
+using DALMELIO.ElreTix.HuoWu7.TB;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -153,6 +153,21 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
         /// 投标企业信息
         /// </summary>
         public ObservableCollection<投标企业信息> 投标企业信息 { get; set; }
+
+        /// <summary>
+        /// 文档是否已转换为签章用的 PDF（文档改变后复位）
+        /// </summary>
+        public bool 是否已转换 { get; set; }
+
+        /// <summary>
+        /// 是否已生成投标文件
+        /// </summary>
+        public bool 是否已生成 { get; set; }
+
+        /// <summary>
+        /// 最后一次生成的投标文件路径
+        /// </summary>
+        public string 最后一次标书位置 { get; set; }
         #endregion
     }
 

@@ -1,6 +1,6 @@
 using DALMELIO.CompanyPkg;
 using DALMELIO.Framework;
-using DALMELIO.Framework.ServiceManager;
+using static DALMELIO.Framework.ServiceManager;
 using System;
 using System.Linq;
 using System.Text;

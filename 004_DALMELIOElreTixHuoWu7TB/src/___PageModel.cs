@@ -1,6 +1,4 @@
 using DALMELIO.Framework;
-using DALMELIO.ElreTix.HuoWu7.CompanyPkg;
-using DALMELIO.ElreTix.HuoWu7.Model;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using DALMELIO.CompanyPkg;
 using DALMELIO.Framework;
-using DALMELIO.ElreTix.HuoWu7.Model;
 using System.Collections.ObjectModel;
 
 namespace DALMELIO.ElreTix.HuoWu7.TB

@@ -3,6 +3,8 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace DALMELIO.Framework
 {
@@ -54,6 +56,72 @@ namespace DALMELIO.Framework
         public static void ShowSuccessInfo(string msg) => ServiceManager.LoggerFacade.Write("INFO", msg, null);
 
         public static void ShowWarningInfo(string msg) => ServiceManager.LoggerFacade.Write("WARN", msg, null);
+
+        /// <summary>
+        /// 替身对提问的回答（用户通常答“是”）；测试可改
+        /// </summary>
+        public static bool QuestionAnswer { get; set; } = true;
+
+        public static bool Question(string msg)
+        {
+            ServiceManager.LoggerFacade.Write("ASK", msg, null);
+            return QuestionAnswer;
+        }
+    }
+}
+
+namespace DALMELIO.Framework
+{
+    public static class MD5Helper
+    {
+        /// <summary>
+        /// 32 位十六进制 MD5
+        /// </summary>
+        public static string GetMD5FromString(string text, Encoding encoding)
+        {
+            using (var md5 = MD5.Create()) return string.Concat(md5.ComputeHash(encoding.GetBytes(text)).Select(b => b.ToString("x2")));
+        }
+
+        public static string CreateMD5Hash(string text) => GetMD5FromString(text, Encoding.UTF8);
+    }
+
+    public static class SecurityHelper
+    {
+        public static string MD5StringHash(string text) => MD5Helper.CreateMD5Hash(text);
+    }
+
+    public static class XmlSchemaHelper
+    {
+        /// <summary>
+        /// 对象的 XML 序列化文本
+        /// </summary>
+        public static string XmlSerializer(object value)
+        {
+            using (var writer = new StringWriter())
+            {
+                new System.Xml.Serialization.XmlSerializer(value.GetType()).Serialize(writer, value);
+                return writer.ToString();
+            }
+        }
+    }
+
+    /// <summary>
+    /// INI 文件读取（段名固定为 system）
+    /// </summary>
+    public static class IniHelper
+    {
+        public static string Get(string iniFile, string key, string def)
+        {
+            if (!File.Exists(iniFile)) return def;
+            var inSection = false;
+            foreach (var line in File.ReadAllLines(iniFile).Select(l => l.Trim()))
+            {
+                if (line.StartsWith("[")) inSection = line.Equals("[system]", StringComparison.OrdinalIgnoreCase);
+                else if (inSection && line.Contains("=") && line.Substring(0, line.IndexOf('=')).Trim().Equals(key, StringComparison.OrdinalIgnoreCase))
+                    return line.Substring(line.IndexOf('=') + 1).Trim();
+            }
+            return def;
+        }
     }
 }
 
@@ -77,5 +145,18 @@ namespace System
         public static string ToSafeFileName(this string name) => string.Concat(name.Split(IO.Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }).ToArray()));
 
         public static T DeserializeObject<T>(this string json) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json);
+
+        /// <summary>
+        /// 节点的 XML 文本，空节点为空串（用于日志）
+        /// </summary>
+        public static string ToSafeXmlString(this Xml.XmlNode node) => node?.OuterXml ?? "";
+
+        /// <summary>
+        /// 按 序号 重新编号（从 1 起）
+        /// </summary>
+        public static void UpdateRowNum<T>(this Collections.ObjectModel.ObservableCollection<T> rows) where T : DALMELIO.Framework.NotifyDataRow
+        {
+            for (var i = 0; i < rows.Count; i++) rows[i].序号 = (i + 1).ToString();
+        }
     }
 }

@@ -11,10 +11,54 @@ namespace DALMELIO.Framework
     public class PageModelBase : NotifyModel
     {
         public virtual int SumErrorCount() => 0;
+
+        /// <summary>
+        /// 最近一次统计的错误数
+        /// </summary>
+        public int ErrorCount
+        {
+            get { return errorCount; }
+            set { if (errorCount == value) return; errorCount = value; RaisePropertyChanged("ErrorCount"); }
+        }
+        private int errorCount;
     }
 
+    /// <summary>
+    /// 导航菜单或流程后面的页面
+    /// </summary>
     public abstract class WpfPageModel : PageModelBase
     {
+        protected WpfPageModel()
+        {
+            PropertyChanged += OnPropertyChanged;
+        }
+
+        /// <summary>
+        /// 是否已有界面绑定到本页面（宿主显示页面时设置）
+        /// </summary>
+        public bool IsBinded { get; set; }
+
+        /// <summary>
+        /// 本页面自己的属性改变
+        /// </summary>
+        protected virtual void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+        }
+    }
+
+    /// <summary>
+    /// HTML 文档页面的模型；文档树按书签统计错误
+    /// </summary>
+    public class HtmlPageModel : PageModelBase
+    {
+        public virtual int SumErrorCount(string bookmark) => 0;
+
+        public string 标段唯一标识
+        {
+            get { return 标段唯一标识_; }
+            set { if (Equals(标段唯一标识_, value)) return; 标段唯一标识_ = value; RaisePropertyChanged("标段唯一标识"); }
+        }
+        private string 标段唯一标识_;
     }
 
     /// <summary>

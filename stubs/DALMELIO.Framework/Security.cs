@@ -83,6 +83,17 @@ namespace DALMELIO.Framework
 
         public string 企业名称 { get; private set; }
 
+        /// <summary>
+        /// 签名证书序列号：公钥的 SHA1 前 16 位
+        /// </summary>
+        public string 签名证书序列号
+        {
+            get
+            {
+                using (var sha = SHA1.Create()) return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(PublicKey)).Take(8).Select(b => b.ToString("X2")));
+            }
+        }
+
         private string privateKey;
 
         /// <summary>
@@ -214,6 +225,10 @@ namespace DALMELIO.Framework
             /// <summary>
             /// 校验文件的签名（Base64），公钥为签名者锁的公钥
             /// </summary>
+            public static string CA锁内企业名称 => SoftLock.Current.企业名称;
+
+            public static string 签名证书序列号 => SoftLock.Current.签名证书序列号;
+
             public static bool VerifySign(string file, string signature, string publicKey) => SoftLock.Verify(System.IO.File.ReadAllBytes(file), Convert.FromBase64String(signature), publicKey);
         }
 

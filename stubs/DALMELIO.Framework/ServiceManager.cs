@@ -32,6 +32,10 @@ namespace DALMELIO.Framework
         /// 记录并提示（替身的提示只记录）
         /// </summary>
         public static void LogAndShow(Exception ex) => LoggerFacade.Write("SHOW", ex.Message, ex);
+
+        public static void LogAndShow(Exception ex, string msg) => LoggerFacade.Write("SHOW", msg, ex);
+
+        public static void LogAndShow(string msg, Exception ex) => LoggerFacade.Write("SHOW", msg, ex);
     }
 
     public class Logger
@@ -39,6 +43,8 @@ namespace DALMELIO.Framework
         public void Error(string msg, Exception ex) => Write("ERROR", msg, ex);
 
         public void Error(Exception ex) => Write("ERROR", ex?.Message, ex);
+
+        public void Error(string msg) => Write("ERROR", msg, null);
 
         internal void Write(string level, string msg, Exception ex)
         {

@@ -18,3 +18,13 @@ namespace DALMELIO.Framework.Controls
         public void LoadUrl(string url) => Url = url;
     }
 }
+
+namespace DALMELIO.Framework
+{
+    /// <summary>
+    /// 工作台中的页面
+    /// </summary>
+    public class Page : System.Windows.Controls.Page { }
+
+    public class GListBox : ListBox { }
+}

@@ -24,6 +24,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
 
             // The navigation bar's re-import action runs the same handler as the first import.
             nb.ReImportCommand = ImportCommand;
+            nb.ExportCommand = new RelayCommand(ExportTemplateHandler);
 
             if (nb.IsImportSuccess)
             {

@@ -270,7 +270,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                                 扉页NavBar.Content = DocumentHelper.OpenPDF(扉页NavBar.FilePath, true, true, 扉页NavBar.BQItemEntity.名称);
                                 扉页NavBar.CanImport = true;
                                 扉页NavBar.IsImportSuccess = true;
-                                扉页NavBar.ReImportVisibility = "Visibile";
+                                扉页NavBar.ReImportVisibility = "Visible";
                                 扉页NavBar.ReImportTitle = "重新导入" + 扉页NavBar.BQItemEntity.名称;
                             });
 
@@ -295,7 +295,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                                 扉页NavBar.Content = DocumentHelper.OpenPDF(扉页NavBar.FilePath, true, true, 扉页NavBar.BQItemEntity.名称);
                                 扉页NavBar.CanImport = true;
                                 扉页NavBar.IsImportSuccess = true;
-                                扉页NavBar.ReImportVisibility = "Visibile";
+                                扉页NavBar.ReImportVisibility = "Visible";
                                 扉页NavBar.ReImportTitle = "重新导入" + 扉页NavBar.BQItemEntity.名称;
                             });
 
@@ -322,7 +322,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                                     扉页NavBar.Content = DocumentHelper.OpenPDF(扉页NavBar.FilePath, true, true, 扉页NavBar.BQItemEntity.名称);
                                     扉页NavBar.CanImport = true;
                                     扉页NavBar.IsImportSuccess = true;
-                                    扉页NavBar.ReImportVisibility = "Visibile";
+                                    扉页NavBar.ReImportVisibility = "Visible";
                                     扉页NavBar.ReImportTitle = "重新导入" + 扉页NavBar.BQItemEntity.名称;
                                 });
 
@@ -401,7 +401,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                                 总说明NavBar.Content = DocumentHelper.OpenPDF(总说明NavBar.FilePath, true, true, 总说明NavBar.BQItemEntity.名称);
                                 总说明NavBar.CanImport = true;
                                 总说明NavBar.IsImportSuccess = true;
-                                总说明NavBar.ReImportVisibility = "Visibile";
+                                总说明NavBar.ReImportVisibility = "Visible";
                                 总说明NavBar.ReImportTitle = "重新导入" + 总说明NavBar.BQItemEntity.名称;
                             });
 
@@ -426,7 +426,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                                 总说明NavBar.Content = DocumentHelper.OpenPDF(总说明NavBar.FilePath, true, true, 总说明NavBar.BQItemEntity.名称);
                                 总说明NavBar.CanImport = true;
                                 总说明NavBar.IsImportSuccess = true;
-                                总说明NavBar.ReImportVisibility = "Visibile";
+                                总说明NavBar.ReImportVisibility = "Visible";
                                 总说明NavBar.ReImportTitle = "重新导入" + 总说明NavBar.BQItemEntity.名称;
                             });
 

@@ -700,9 +700,6 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                         bo.序号 = item.GetAttribute("ID");
                         bo.列名称 = item.GetAttribute("MC");
                         bo.类型 = item.GetAttribute("Type");
-                        // 类型 is assigned twice, so it ends up holding the ID attribute and the
-                        // Type value is overwritten.
-                        bo.类型 = item.GetAttribute("ID");
                         DataModel<Model>.Current.开标一览表.Add(bo);
                     }
 

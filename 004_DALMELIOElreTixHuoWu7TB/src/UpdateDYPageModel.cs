@@ -427,7 +427,6 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                     temp.序号 = one.GetAttribute("ID");
                     temp.列名称 = one.GetAttribute("MC");
                     temp.类型 = one.GetAttribute("Type");
-                    temp.类型 = one.GetAttribute("ID");
                     DataModel<Model>.Current.开标一览表.Add(temp);
                 }
                 DataModel<Model>.Current.开标一览表.FirstOrDefault(p => p.列名称 == "项目负责人").RowEdit = true;

@@ -15,6 +15,8 @@ namespace DALMELIO.Framework
         public static bool FileExists(string file) => File.Exists(file);
 
         public static void DirectoryCreate(string dir, int retries = 3) => Directory.CreateDirectory(dir);
+
+        public static void FileDelete(string file, int retries) => File.Delete(file);
     }
 
     public static class ZipHelper
@@ -56,6 +58,10 @@ namespace DALMELIO.Framework
         public static void ShowSuccessInfo(string msg) => ServiceManager.LoggerFacade.Write("INFO", msg, null);
 
         public static void ShowWarningInfo(string msg) => ServiceManager.LoggerFacade.Write("WARN", msg, null);
+
+        public static void ShowFailInfo(string msg) => ServiceManager.LoggerFacade.Write("FAIL", msg, null);
+
+        public static void Success(string msg) => ServiceManager.LoggerFacade.Write("INFO", msg, null);
 
         /// <summary>
         /// 替身对提问的回答（用户通常答“是”）；测试可改
@@ -149,6 +155,17 @@ namespace System
         /// <summary>
         /// 节点的 XML 文本，空节点为空串（用于日志）
         /// </summary>
+        /// <summary>
+        /// null 为空串
+        /// </summary>
+        public static string ToSafeString(this object value) => value?.ToString() ?? "";
+
+        /// <summary>
+        /// 去掉结尾的 suffix（若有）
+        /// </summary>
+        public static string TrimEnd(this string text, string suffix, StringComparison comparison) =>
+            text.EndsWith(suffix, comparison) ? text.Substring(0, text.Length - suffix.Length) : text;
+
         public static string ToSafeXmlString(this Xml.XmlNode node) => node?.OuterXml ?? "";
 
         /// <summary>

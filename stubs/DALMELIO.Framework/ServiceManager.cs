@@ -87,6 +87,11 @@ namespace DALMELIO.Framework
         public string WorkDir { get; set; }
 
         public ProjectInfo Project { get; set; } = new ProjectInfo();
+
+        /// <summary>
+        /// 保存解决方案数据（当前模型）
+        /// </summary>
+        public void SaveData() => GCache.Save();
     }
 
     public class ProjectInfo

@@ -5,7 +5,6 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
     using DALMELIO.ComnPkg;
     using DALMELIO.Framework;
     using DALMELIO.Framework.DigitalSigna;
-    using DALMELIO.Framework.GIssuance;
     using DALMELIO.ElreTix.ComnPkg;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Serialization;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using DALMELIO.Framework;
 using DALMELIO.ElreTix.Common;
+using DALMELIO.ElreTix.FangJianShiZheng.Viewer;
 
 namespace DALMELIO.ElreTix.HuoWu7.TB
 {

@@ -74,7 +74,7 @@ namespace DALMELIO.Framework
         public static void WordSaveToPDF(string source, string pdf, bool bookmark) => AsposeWordsHepler.Convert_WordDocument_to_PDF(source, pdf);
     }
 
-    public static class PDFHelper
+    public static partial class PDFHelper
     {
         public static bool IsPDF(string path)
         {

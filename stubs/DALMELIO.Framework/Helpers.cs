@@ -68,6 +68,11 @@ namespace DALMELIO.Framework
         /// </summary>
         public static bool QuestionAnswer { get; set; } = true;
 
+        /// <summary>
+        /// 成功提示，附“查看文件”
+        /// </summary>
+        public static void ShowSuccessInfoWithViewFile(string path, string msg) => ServiceManager.LoggerFacade.Write("INFO", msg + " " + path, null);
+
         public static bool Question(string msg)
         {
             ServiceManager.LoggerFacade.Write("ASK", msg, null);
@@ -89,6 +94,11 @@ namespace DALMELIO.Framework
         }
 
         public static string CreateMD5Hash(string text) => GetMD5FromString(text, Encoding.UTF8);
+    }
+
+    public static class JsonHelper
+    {
+        public static T DeserializeObject<T>(string json) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json);
     }
 
     public static class SecurityHelper
@@ -150,6 +160,11 @@ namespace System
         /// </summary>
         public static string ToSafeFileName(this string name) => string.Concat(name.Split(IO.Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }).ToArray()));
 
+        /// <summary>
+        /// 枚举值的名称
+        /// </summary>
+        public static string Name(this Enum value) => value.ToString();
+
         public static T DeserializeObject<T>(this string json) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json);
 
         /// <summary>
@@ -167,6 +182,12 @@ namespace System
             text.EndsWith(suffix, comparison) ? text.Substring(0, text.Length - suffix.Length) : text;
 
         public static string ToSafeXmlString(this Xml.XmlNode node) => node?.OuterXml ?? "";
+
+        /// <summary>
+        /// 各行的副本
+        /// </summary>
+        public static Collections.ObjectModel.ObservableCollection<T> Clone<T>(this Collections.ObjectModel.ObservableCollection<T> rows) =>
+            Newtonsoft.Json.JsonConvert.DeserializeObject<Collections.ObjectModel.ObservableCollection<T>>(Newtonsoft.Json.JsonConvert.SerializeObject(rows));
 
         /// <summary>
         /// 按 序号 重新编号（从 1 起）

@@ -199,7 +199,7 @@ namespace DALMELIO.Framework
     /// <summary>
     /// 发布（投标文件生成）相关的文件、压缩与安全服务
     /// </summary>
-    public static class GIssuance
+    public static partial class GIssuance
     {
         private static readonly Dictionary<Type, object> services = new Dictionary<Type, object>();
 
@@ -232,12 +232,12 @@ namespace DALMELIO.Framework
             public static bool VerifySign(string file, string signature, string publicKey) => SoftLock.Verify(System.IO.File.ReadAllBytes(file), Convert.FromBase64String(signature), publicKey);
         }
 
-        public static class File
+        public static partial class File
         {
             public static bool IsExists(string file) => System.IO.File.Exists(file);
         }
 
-        public static class Zip
+        public static partial class Zip
         {
             public static void UnZip(string zip, string dir) => ZipHelper.UnZipFile(zip, dir);
         }

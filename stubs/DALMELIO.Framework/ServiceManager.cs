@@ -2,6 +2,7 @@
 // 本机没有宿主程序：日志写到标准错误输出，其余为宿主在启动时填写的普通属性。
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace DALMELIO.Framework
 {
@@ -13,6 +14,17 @@ namespace DALMELIO.Framework
         public static string AppRoot { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
 
         public static bool IsDebug { get; set; }
+
+        /// <summary>
+        /// 宿主程序目录（可写：临时文件、附带的程序）
+        /// </summary>
+        public static string ExesRoot { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
+
+        /// <summary>
+        /// 记录一次操作及其数据
+        /// </summary>
+        public static void LogAction(FnSort action, System.Collections.Generic.Dictionary<string, string> data) =>
+            LoggerFacade.Write("ACTION", action + "：" + string.Join("，", data.Select(d => d.Key + "=" + d.Value)), null);
 
         public static RegionInfo Region { get; } = new RegionInfo();
 
@@ -36,6 +48,14 @@ namespace DALMELIO.Framework
         public static void LogAndShow(Exception ex, string msg) => LoggerFacade.Write("SHOW", msg, ex);
 
         public static void LogAndShow(string msg, Exception ex) => LoggerFacade.Write("SHOW", msg, ex);
+    }
+
+    /// <summary>
+    /// 操作类别
+    /// </summary>
+    public enum FnSort
+    {
+        合并招标文件
     }
 
     public class Logger

@@ -1,0 +1,21 @@
+namespace DALMELIO.ComnPkg
+{
+    /// <summary>
+    /// 清单类别；名称即解决方案下的文件夹
+    /// </summary>
+    public enum BQSort
+    {
+        投标清单,
+        控制价清单
+    }
+
+    /// <summary>
+    /// 标书文件类别
+    /// </summary>
+    public enum BidSort
+    {
+        招标文件,
+        答疑文件,
+        投标文件
+    }
+}

@@ -61,6 +61,30 @@ namespace DALMELIO.Framework
 
         public static class Xml
         {
+            // {属性名}：依次在各层对象上找属性（可用 a.b 取下级），找不到的占位符保留原样
+        private static object Value(string path, IEnumerable<object> scope)
+        {
+            foreach (var data in scope)
+            {
+                object value = data;
+                foreach (var name in path.Split('.'))
+                {
+                    var p = value?.GetType().GetProperty(name);
+                    value = p == null ? Missing.Value : p.GetValue(value);
+                    if (value == Missing.Value) break;
+                }
+                if (value != Missing.Value) return value;
+            }
+            return Missing.Value;
+        }
+
+        private static string Fill(string text, IEnumerable<object> scope) =>
+            Regex.Replace(text, @"\{([^{}\s]+)\}", m =>
+            {
+                var value = Value(m.Groups[1].Value, scope);
+                return value == Missing.Value ? m.Value : value?.ToString() ?? "";
+            });
+
             /// <summary>
             /// 编译模板：文本与属性中的 {属性名} 取 data 的属性值；带 foreach="集合属性" 的元素对集合的每一项重复一次
             /// （项内先找项的属性，再找外层对象的）
@@ -74,8 +98,8 @@ namespace DALMELIO.Framework
 
             private static void Compile(XElement element, List<object> scope)
             {
-                foreach (var a in element.Attributes()) a.Value = Placeholders.Fill(a.Value, scope);
-                foreach (var t in element.Nodes().OfType<XText>()) t.Value = Placeholders.Fill(t.Value, scope);
+                foreach (var a in element.Attributes()) a.Value = Fill(a.Value, scope);
+                foreach (var t in element.Nodes().OfType<XText>()) t.Value = Fill(t.Value, scope);
                 foreach (var child in element.Elements().ToList())
                 {
                     var each = child.Attribute("foreach");
@@ -85,7 +109,7 @@ namespace DALMELIO.Framework
                         continue;
                     }
                     each.Remove();
-                    foreach (var item in (Placeholders.Value(each.Value, scope) as IEnumerable)?.Cast<object>() ?? Enumerable.Empty<object>())
+                    foreach (var item in (Value(each.Value, scope) as IEnumerable)?.Cast<object>() ?? Enumerable.Empty<object>())
                     {
                         var copy = new XElement(child);
                         Compile(copy, new List<object> { item }.Concat(scope).ToList());
@@ -120,47 +144,18 @@ namespace DALMELIO.Framework
         public string 文件标识 { get; set; }
     }
 
-    /// <summary>
-    /// {属性名} 占位符：依次在各对象上找属性（可用 a.b 取下级），找不到的占位符保留原样
-    /// </summary>
-    public static class Placeholders
-    {
-        public static object Value(string path, IEnumerable<object> scope)
-        {
-            foreach (var data in scope)
-            {
-                object value = data;
-                foreach (var name in path.Split('.'))
-                {
-                    var p = value?.GetType().GetProperty(name);
-                    value = p == null ? Missing.Value : p.GetValue(value);
-                    if (value == Missing.Value) break;
-                }
-                if (value != Missing.Value) return value;
-            }
-            return Missing.Value;
-        }
-
-        public static string Fill(string text, IEnumerable<object> scope) =>
-            Regex.Replace(text, @"\{([^{}\s]+)\}", m =>
-            {
-                var value = Value(m.Groups[1].Value, scope);
-                return value == Missing.Value ? m.Value : value?.ToString() ?? "";
-            });
-    }
-
     public static class HtmlHelper
     {
         /// <summary>
-        /// HTML 页面按页面模型填好占位符后转 PDF
+        /// HTML 页面（XHTML）按页面模型编译（同 GIssuance.Xml.RunCompile）后转 PDF
         /// </summary>
         public static void SaveHtmlToPDF(string html, HtmlPageModel page, string pdf)
         {
             var filled = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), Path.GetFileName(html));
             Directory.CreateDirectory(Path.GetDirectoryName(filled));
-            System.IO.File.WriteAllText(filled, Placeholders.Fill(System.IO.File.ReadAllText(html), new object[] { page }.Where(p => p != null)));
             try
             {
+                GIssuance.Xml.RunCompile(html, filled, page, null);
                 AsposeWordsHepler.Convert_WordDocument_to_PDF(filled, pdf);
             }
             finally
@@ -244,8 +239,12 @@ namespace DALMELIO.Framework
 
         public string 硬盘 => Read("/etc/machine-id") ?? DriveInfo.GetDrives().Where(d => d.IsReady).Select(d => d.Name + d.TotalSize).FirstOrDefault() ?? "";
 
+        /// <summary>
+        /// 处理器型号（x86 的 model name，ARM 的 CPU implementer/part 等）
+        /// </summary>
         public string CPU => System.IO.File.Exists("/proc/cpuinfo")
-            ? System.IO.File.ReadLines("/proc/cpuinfo").Where(l => l.StartsWith("model name")).Select(l => l.Substring(l.IndexOf(':') + 1).Trim()).FirstOrDefault() ?? ""
+            ? string.Join(" ", System.IO.File.ReadLines("/proc/cpuinfo").TakeWhile(l => l.Trim() != "").Where(l => l.StartsWith("model name") || l.StartsWith("CPU "))
+                .Select(l => l.Substring(l.IndexOf(':') + 1).Trim()))
             : Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER") ?? "";
 
         public string 主板 => Read("/sys/class/dmi/id/board_name") ?? Read("/sys/class/dmi/id/product_name") ?? Environment.MachineName;

@@ -3,6 +3,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Serialization;
 
 namespace DALMELIO.Framework
@@ -80,7 +81,7 @@ namespace DALMELIO.Framework
             {
                 if (pageModel != null || !IsHtml()) return pageModel;
                 var name = new string(BookMark.Where(char.IsLetterOrDigit).ToArray()) + "PageModel";
-                var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
+                var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
                     .FirstOrDefault(t => typeof(HtmlPageModel).IsAssignableFrom(t) && !t.IsAbstract && (t.Name == name || t.Name.EndsWith("_" + name)));
                 return pageModel = type == null ? null : (HtmlPageModel)Activator.CreateInstance(type);
             }

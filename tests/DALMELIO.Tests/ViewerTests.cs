@@ -17,14 +17,8 @@ namespace DALMELIO.Tests
 
         public ViewerTests()
         {
-            // 宿主（查看器程序）启动时设置的内容，与 DALMELIO.Viewer 示例相同
             ServiceManager.AppRoot = dir;
-            var ext = ServiceManager.Region.扩展名;
-            ext.招标文件 = ".jszf";
-            ext.答疑文件 = ".jscf";
-            ext.投标文件 = ".jstf";
-            ext.未加密投标文件 = ".njstf";
-            ext.控制价文件 = ".jsbf";
+            TestFiles.SetRegionExtensions();
         }
 
         private static List<string> Open(string file) =>

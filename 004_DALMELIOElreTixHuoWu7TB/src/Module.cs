@@ -12,6 +12,7 @@ using DALMELIO.BidderPkg;
 using DALMELIO.CompanyPkg;
 using DALMELIO.Framework;
 using DALMELIO.ElreTix.Common;
+using DianTiCommon = DALMELIO.ElreTix.Common.ElreTixCommon;
 using Newtonsoft.Json;
 using Application = System.Windows.Application;
 using MessageBox = System.Windows.Forms.MessageBox;

@@ -5,6 +5,7 @@ using DALMELIO.BidderPkg;
 using DALMELIO.ComnPkg;
 using DALMELIO.Framework;
 using DALMELIO.ElreTix.Common;
+using DianTiCommon = DALMELIO.ElreTix.Common.ElreTixCommon;
 using System.Text.RegularExpressions;
 using System.Collections.ObjectModel;
 using System.Linq;

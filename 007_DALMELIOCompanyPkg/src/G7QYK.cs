@@ -113,3 +113,63 @@ namespace DALMELIO.CompanyPkg
     {
     }
 }
+
+namespace DALMELIO.CompanyPkg
+{
+    /// <summary>
+    /// 先选企业库中的企业，再打开为该企业构造的资料选择页面
+    /// </summary>
+    public class SelectQYKPageModel : WpfPageModel
+    {
+        private readonly Func<QYK企业, WpfPageModel> detail;
+
+        public SelectQYKPageModel(Func<QYK企业, WpfPageModel> detail)
+        {
+            this.detail = detail;
+        }
+
+        public ObservableCollection<QYK企业> 企业 => G7QYK.企业;
+
+        public QYK企业 选中企业
+        {
+            get { return 选中企业_; }
+            set
+            {
+                if (Equals(选中企业_, value)) return;
+                选中企业_ = value;
+                DetailPage = value == null ? null : detail(value);
+                RaisePropertyChanged("选中企业");
+                RaisePropertyChanged("DetailPage");
+            }
+        }
+        private QYK企业 选中企业_;
+
+        public WpfPageModel DetailPage { get; private set; }
+    }
+
+    /// <summary>
+    /// 项目负责人（单选）：勾选一人时取消其他人
+    /// </summary>
+    public class 项目负责人单选PageModel : WpfQYKCheckedAndLinkPageModel<QYK人员>
+    {
+        public 项目负责人单选PageModel(G7QYKCollection<QYK人员> list) : base(list)
+        {
+            foreach (var person in list)
+                person.PropertyChanged += (s, e) =>
+                {
+                    if (e.PropertyName != "是否选中" || !((QYK人员)s).是否选中) return;
+                    foreach (var other in list.Where(p => p != s && p.是否选中 && p.是否选中.Edit)) other.是否选中 = new g7bool(false);
+                };
+        }
+    }
+
+    /// <summary>
+    /// 项目管理人员（多选）
+    /// </summary>
+    public class 项目管理人员PageModel : WpfQYKCheckedAndLinkPageModel<QYK人员>
+    {
+        public 项目管理人员PageModel(G7QYKCollection<QYK人员> list) : base(list)
+        {
+        }
+    }
+}

@@ -73,6 +73,11 @@ namespace DALMELIO.Framework
         /// </summary>
         public static void ShowSuccessInfoWithViewFile(string path, string msg) => ServiceManager.LoggerFacade.Write("INFO", msg + " " + path, null);
 
+        /// <summary>
+        /// 带遮罩的模态窗口（替身只记录）
+        /// </summary>
+        public static void ShowDialogWithBg(System.Windows.Window window) => ServiceManager.LoggerFacade.Write("DIALOG", window.GetType().Name, null);
+
         public static bool Question(string msg)
         {
             ServiceManager.LoggerFacade.Write("ASK", msg, null);
@@ -180,6 +185,11 @@ namespace System
         /// </summary>
         public static string TrimEnd(this string text, string suffix, StringComparison comparison) =>
             text.EndsWith(suffix, comparison) ? text.Substring(0, text.Length - suffix.Length) : text;
+
+        /// <summary>
+        /// 去掉开头的 prefix（若有）
+        /// </summary>
+        public static string TrimStart(this string text, string prefix) => text.StartsWith(prefix) ? text.Substring(prefix.Length) : text;
 
         public static string ToSafeXmlString(this Xml.XmlNode node) => node?.OuterXml ?? "";
 

@@ -75,6 +75,8 @@ namespace DALMELIO.Framework
         public string Header { get; set; }
 
         public WpfPageModel PageModel { get; set; }
+
+        public Func<bool> Visible { get; set; } = () => true;
     }
 
     /// <summary>
@@ -110,7 +112,12 @@ namespace DALMELIO.Framework
 
         public NavMenu SelectMenu { get; set; }
 
-        public override int SumErrorCount() => NavTree.Sum(m => m.PageModel?.SumErrorCount() ?? 0);
+        /// <summary>
+        /// 右侧工作区（打开的页面）
+        /// </summary>
+        public object WorkPad { get; set; }
+
+        public override int SumErrorCount() => NavTree.Where(m => m.Visible()).Sum(m => m.PageModel?.SumErrorCount() ?? 0);
     }
 
     /// <summary>

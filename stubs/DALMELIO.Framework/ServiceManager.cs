@@ -32,6 +32,28 @@ namespace DALMELIO.Framework
 
         public static WorkBench WorkBenchService { get; } = new WorkBench();
 
+        /// <summary>
+        /// 当前运行的专业模块（宿主载入模块时设置）
+        /// </summary>
+        public static GTBSolutionBase RModule { get; set; }
+
+        /// <summary>
+        /// 工作台各流程的错误总数
+        /// </summary>
+        public static int ErrorCount => WorkBenchService.FlowPads.Sum(f => f.SumErrorCount());
+
+        /// <summary>
+        /// 页面模型的窗口：按名称找（XxxPageModel 对应窗口 Xxx），以页面模型为数据上下文
+        /// </summary>
+        public static System.Windows.Window CreateWindow(WpfPageModel page)
+        {
+            var name = page.GetType().Name.Substring(0, page.GetType().Name.Length - "PageModel".Length);
+            var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == name && typeof(System.Windows.Window).IsAssignableFrom(t));
+            var window = (System.Windows.Window)Activator.CreateInstance(type);
+            window.DataContext = page;
+            return window;
+        }
+
         public static Logger LoggerFacade { get; } = new Logger();
 
         public static void LogDebug(string msg) => LoggerFacade.Write("DEBUG", msg, null);
@@ -97,6 +119,11 @@ namespace DALMELIO.Framework
         /// 当前打开的解决方案
         /// </summary>
         public Solution CurrentSln { get; set; } = new Solution();
+
+        /// <summary>
+        /// 保存解决方案
+        /// </summary>
+        public void SaveSln() => CurrentSln.SaveData();
     }
 
     public class Solution
@@ -105,6 +132,8 @@ namespace DALMELIO.Framework
         /// 解决方案的工作目录
         /// </summary>
         public string WorkDir { get; set; }
+
+        public string SlnName { get; set; }
 
         public ProjectInfo Project { get; set; } = new ProjectInfo();
 
@@ -123,12 +152,25 @@ namespace DALMELIO.Framework
     }
 
     /// <summary>
-    /// 工作台：工具栏与调试工具
+    /// 工作台：流程、工具栏与调试工具
     /// </summary>
     public class WorkBench
     {
         public ObservableCollection<NavTool> ToolPads { get; } = new ObservableCollection<NavTool>();
 
         public ObservableCollection<NavTool> DebugTools { get; } = new ObservableCollection<NavTool>();
+
+        public ObservableCollection<NavFlow> FlowPads { get; } = new ObservableCollection<NavFlow>();
+
+        /// <summary>
+        /// 当前打开的流程
+        /// </summary>
+        public NavFlow CurrentFlow { get; private set; }
+
+        public void OpenPage(NavFlow flow)
+        {
+            CurrentFlow = flow;
+            ServiceManager.LoggerFacade.Write("PAGE", "打开 " + flow?.Name, null);
+        }
     }
 }

@@ -30,9 +30,8 @@ namespace DALMELIO.Tests
             {
                 if (qykData != null) return qykData;
                 qykData = TestFiles.TempDir();
-                var service = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(RegionServiceHost.Out, "DALMELIO.QYKWebService.exe")}\" http://127.0.0.1:8412/ \"{qykData}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+                var service = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(RegionServiceHost.Out, "DALMELIO.QYKWebService.exe")}\" http://127.0.0.1:8412/ \"{qykData}\" {Process.GetCurrentProcess().Id}") { UseShellExecute = false, RedirectStandardOutput = true });
                 service.StandardOutput.ReadLine();
-                AppDomain.CurrentDomain.ProcessExit += (s, e) => service.Kill();
                 return qykData;
             }
         }

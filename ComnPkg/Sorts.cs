@@ -5,8 +5,7 @@ namespace DALMELIO.ComnPkg
     /// </summary>
     public enum BQSort
     {
-        投标清单,
-        控制价清单
+        投标清单
     }
 
     /// <summary>
@@ -14,8 +13,6 @@ namespace DALMELIO.ComnPkg
     /// </summary>
     public enum BidSort
     {
-        招标文件,
-        答疑文件,
-        投标文件
+        答疑文件
     }
 }

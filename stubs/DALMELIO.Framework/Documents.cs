@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Windows.Controls;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
-using PdfSharp.Pdf.IO;
 
 namespace DALMELIO.Framework
 {
@@ -74,21 +73,6 @@ namespace DALMELIO.Framework
         public static void WordSaveToPDF(string source, string pdf, bool bookmark) => AsposeWordsHepler.Convert_WordDocument_to_PDF(source, pdf);
     }
 
-    public static partial class PDFHelper
-    {
-        public static bool IsPDF(string path)
-        {
-            try
-            {
-                using (PdfReader.Open(path, PdfDocumentOpenMode.Import)) return true;
-            }
-            catch
-            {
-                return false;
-            }
-        }
-    }
-
     public static class PDFHelperOfIText7
     {
         /// <summary>
@@ -124,12 +108,7 @@ namespace DALMELIO.Framework
 
         public string WorkName { get; set; }
 
-        /// <summary>
-        /// 正在运行的任务（测试可等待它）
-        /// </summary>
-        public Task Task { get; private set; }
-
-        public void StartAsync(Action work, bool closeOnEnd = true) => Task = Task.Run(work);
+        public void StartAsync(Action work, bool closeOnEnd = true) => Task.Run(work);
 
         public void RunAync(Action work, bool closeOnEnd) => StartAsync(work, closeOnEnd);
     }

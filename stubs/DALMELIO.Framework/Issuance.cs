@@ -177,8 +177,20 @@ namespace DALMELIO.Framework
         public Outline Parent { get; set; }
     }
 
-    public static partial class PDFHelper
+    public static class PDFHelper
     {
+        public static bool IsPDF(string path)
+        {
+            try
+            {
+                using (PdfReader.Open(path, PdfDocumentOpenMode.Import)) return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
         /// <summary>
         /// 依次合并各书签的目标文件，每个文件一个书签（有上级时挂在上级书签下）。
         /// 替身不绘制封面、页码、目录和水印（需要排版引擎）

@@ -21,7 +21,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
         /// <summary>
         /// 检查出的错误：项目编码与原因
         /// </summary>
-        public List<KeyValuePair<string, string>> Errors { get; } = new List<KeyValuePair<string, string>>();
+        private List<KeyValuePair<string, string>> Errors { get; } = new List<KeyValuePair<string, string>>();
 
         public BQCheckHelper(string tenderDb, string bidDb, string errorTemplateHtml, string resultHtml)
         {

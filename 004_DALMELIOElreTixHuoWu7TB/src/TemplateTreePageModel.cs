@@ -1,8 +1,5 @@
-using System;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
-using System.Windows.Input;
 using DALMELIO.Framework;
 
 namespace DALMELIO.ElreTix.HuoWu7.TB
@@ -13,38 +10,6 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
     public abstract class TemplateTreePageModel : WpfPageModel
     {
         public abstract ObservableCollection<TemplateNode> Nodes { get; }
-
-        /// <summary>
-        /// 把用户文件导入节点：Word 转成 PDF，PDF 直接复制，存为 用户文件\&lt;书签&gt;.pdf
-        /// </summary>
-        public void ImportUserFile(TemplateNode node, string file)
-        {
-            var target = Path.Combine("用户文件", node.BookMark + FileExt.PDF);
-            var path = Path.Combine(ServiceManager.SlnService.CurrentSln.WorkDir, target);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            if (DocumentHelper.IsType(file, FileExt.DOC + "|" + FileExt.DOCX))
-                WordHelper.WordSaveToPDF(file, path, true);
-            else if (DocumentHelper.IsType(file, FileExt.PDF) && PDFHelper.IsPDF(file))
-                DocumentHelper.FileCopy(file, path);
-            else
-                throw new Exception($"不支持的文件类型[{Path.GetExtension(file)}]");
-            node.UserFile = target;
-        }
-
-        public ICommand ImportCommand => new RelayCommand(sender =>
-        {
-            var node = (TemplateNode)sender;
-            var dialog = new System.Windows.Forms.OpenFileDialog { Filter = $"文件({node.UserFileExt})|{node.UserFileExt}" };
-            if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
-            try
-            {
-                ImportUserFile(node, dialog.FileName);
-            }
-            catch (Exception ex)
-            {
-                ServiceManager.LogAndShow(ex, "导入文件失败");
-            }
-        }, () => true);
 
         /// <summary>
         /// 可见节点中必须导入而未导入的，加上 HTML 页面按书签统计的错误

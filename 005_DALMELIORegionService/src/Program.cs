@@ -72,7 +72,8 @@ namespace DALMELIO.RegionService
                 // The host's main window handle is passed to the form as the owner. If the parent
                 // process is gone, GetProcessById throws and startup is logged as failed. The Process
                 // is disposed at once: under Mono an undisposed one keeps a dead parent "found".
-                IntPtr parentHandle; using (var parent = Process.GetProcessById(ParentProcessId)) parentHandle = parent.MainWindowHandle;
+                IntPtr parentHandle;
+                using (var parent = Process.GetProcessById(ParentProcessId)) parentHandle = parent.MainWindowHandle;
                 Application.Run(new frmRegistService(key, service_display, parentHandle));
 
                 #endregion

@@ -7,18 +7,27 @@ namespace DALMELIO.BidderPkg
     /// </summary>
     public class BidInfo : NotifyModel
     {
+        /// <summary>
+        /// 选择状态
+        /// </summary>
         public bool 选择状态
         {
             get { return 选择状态_; }
             set { if (Equals(选择状态_, value)) return; 选择状态_ = value; RaisePropertyChanged("选择状态"); }
         }private bool 选择状态_;
 
+        /// <summary>
+        /// 标段名称
+        /// </summary>
         public string 标段名称
         {
             get { return 标段名称_; }
             set { if (Equals(标段名称_, value)) return; 标段名称_ = value; RaisePropertyChanged("标段名称"); }
         }private string 标段名称_;
 
+        /// <summary>
+        /// 标段编号
+        /// </summary>
         public string 标段编号
         {
             get { return 标段编号_; }
@@ -31,6 +40,9 @@ namespace DALMELIO.BidderPkg
     /// </summary>
     public class BidGroup : NotifyModel
     {
+        /// <summary>
+        /// 选择状态
+        /// </summary>
         public bool 选择状态
         {
             get { return 选择状态_; }

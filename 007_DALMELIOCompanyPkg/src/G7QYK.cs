@@ -112,10 +112,7 @@ namespace DALMELIO.CompanyPkg
     public class filesitem
     {
     }
-}
 
-namespace DALMELIO.CompanyPkg
-{
     /// <summary>
     /// 先选企业库中的企业，再打开为该企业构造的资料选择页面
     /// </summary>

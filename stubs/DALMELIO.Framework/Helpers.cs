@@ -84,10 +84,7 @@ namespace DALMELIO.Framework
             return QuestionAnswer;
         }
     }
-}
 
-namespace DALMELIO.Framework
-{
     public static class MD5Helper
     {
         /// <summary>
@@ -173,9 +170,6 @@ namespace System
         public static T DeserializeObject<T>(this string json) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json);
 
         /// <summary>
-        /// 节点的 XML 文本，空节点为空串（用于日志）
-        /// </summary>
-        /// <summary>
         /// null 为空串
         /// </summary>
         public static string ToSafeString(this object value) => value?.ToString() ?? "";
@@ -191,6 +185,9 @@ namespace System
         /// </summary>
         public static string TrimStart(this string text, string prefix) => text.StartsWith(prefix) ? text.Substring(prefix.Length) : text;
 
+        /// <summary>
+        /// 节点的 XML 文本，空节点为空串（用于日志）
+        /// </summary>
         public static string ToSafeXmlString(this Xml.XmlNode node) => node?.OuterXml ?? "";
 
         /// <summary>

@@ -62,28 +62,28 @@ namespace DALMELIO.Framework
         public static class Xml
         {
             // {属性名}：依次在各层对象上找属性（可用 a.b 取下级），找不到的占位符保留原样
-        private static object Value(string path, IEnumerable<object> scope)
-        {
-            foreach (var data in scope)
+            private static object Value(string path, IEnumerable<object> scope)
             {
-                object value = data;
-                foreach (var name in path.Split('.'))
+                foreach (var data in scope)
                 {
-                    var p = value?.GetType().GetProperty(name);
-                    value = p == null ? Missing.Value : p.GetValue(value);
-                    if (value == Missing.Value) break;
+                    object value = data;
+                    foreach (var name in path.Split('.'))
+                    {
+                        var p = value?.GetType().GetProperty(name);
+                        value = p == null ? Missing.Value : p.GetValue(value);
+                        if (value == Missing.Value) break;
+                    }
+                    if (value != Missing.Value) return value;
                 }
-                if (value != Missing.Value) return value;
+                return Missing.Value;
             }
-            return Missing.Value;
-        }
 
-        private static string Fill(string text, IEnumerable<object> scope) =>
-            Regex.Replace(text, @"\{([^{}\s]+)\}", m =>
-            {
-                var value = Value(m.Groups[1].Value, scope);
-                return value == Missing.Value ? m.Value : value?.ToString() ?? "";
-            });
+            private static string Fill(string text, IEnumerable<object> scope) =>
+                Regex.Replace(text, @"\{([^{}\s]+)\}", m =>
+                {
+                    var value = Value(m.Groups[1].Value, scope);
+                    return value == Missing.Value ? m.Value : value?.ToString() ?? "";
+                });
 
             /// <summary>
             /// 编译模板：文本与属性中的 {属性名} 取 data 的属性值；带 foreach="集合属性" 的元素对集合的每一项重复一次

@@ -222,13 +222,13 @@ namespace DALMELIO.Framework
         /// </summary>
         public static class Security
         {
-            /// <summary>
-            /// 校验文件的签名（Base64），公钥为签名者锁的公钥
-            /// </summary>
             public static string CA锁内企业名称 => SoftLock.Current.企业名称;
 
             public static string 签名证书序列号 => SoftLock.Current.签名证书序列号;
 
+            /// <summary>
+            /// 校验文件的签名（Base64），公钥为签名者锁的公钥
+            /// </summary>
             public static bool VerifySign(string file, string signature, string publicKey) => SoftLock.Verify(System.IO.File.ReadAllBytes(file), Convert.FromBase64String(signature), publicKey);
         }
 

@@ -162,14 +162,8 @@ namespace DALMELIO.Framework
 
         public ObservableCollection<NavFlow> FlowPads { get; } = new ObservableCollection<NavFlow>();
 
-        /// <summary>
-        /// 当前打开的流程
-        /// </summary>
-        public NavFlow CurrentFlow { get; private set; }
-
         public void OpenPage(NavFlow flow)
         {
-            CurrentFlow = flow;
             ServiceManager.LoggerFacade.Write("PAGE", "打开 " + flow?.Name, null);
         }
     }

@@ -105,10 +105,7 @@ namespace DALMELIO.Framework
 
         public string PropertyName { get; }
     }
-}
 
-namespace DALMELIO.Framework
-{
     /// <summary>
     /// 合并（同步）数据时不覆盖此属性
     /// </summary>

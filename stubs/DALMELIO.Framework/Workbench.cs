@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
-using System.Windows.Input;
 
 namespace DALMELIO.Framework
 {
@@ -100,26 +99,16 @@ namespace DALMELIO.Framework
     }
 
     /// <summary>
-    /// 生成投标文件的页面：问用户存放位置，以 .JSTF 结尾的文件名调用 build
+    /// 生成投标文件的页面（工作台的页面问用户存放位置后调用 build；替身不显示页面）
     /// </summary>
     public class IssuancePageModel : WpfPageModel
     {
-        private readonly Action<string> build;
-
         public IssuancePageModel(Action<string> build, string title, bool showOptions)
         {
-            this.build = build;
             Title = title;
         }
 
         public string Title { get; }
-
-        public ICommand IssuanceCommand => new RelayCommand(sender =>
-        {
-            var dialog = new System.Windows.Forms.SaveFileDialog { Filter = "投标文件(*.JSTF)|*.JSTF", FileName = ServiceManager.SlnService.CurrentSln.SlnName };
-            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                build(Path.ChangeExtension(dialog.FileName, ".JSTF"));
-        });
     }
 
     public class FileGet

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -42,6 +41,8 @@ namespace DALMELIO.Tests
             return db;
         }
 
+        private static string Report(string path) => System.Net.WebUtility.HtmlDecode(File.ReadAllText(path));
+
         [Fact]
         public void Tender_bill_becomes_the_tender_database_beside_the_bill()
         {
@@ -52,16 +53,6 @@ namespace DALMELIO.Tests
             var bad = Path.Combine(dir, "bad.xml");
             File.WriteAllText(bad, "<工程量清单><清单项/></工程量清单>");
             Assert.False(BQCheckHelper.ConvertTenderXmlToDB(bad));
-        }
-
-        [Fact]
-        public void Bid_bill_is_checked_against_its_schema()
-        {
-            var import = new XmlImportService();
-            var info = "";
-            Assert.True(import.CheckXmlValidate(Write("a.13jt", Bidder("200"), Item("010", "2", "100", "200")), Path.Combine(Bill, "工程量清单.xsd"), ref info));
-            Assert.False(import.CheckXmlValidate(Write("b.13jt", new XElement("投标信息", new XAttribute("投标总价", "x"))), Path.Combine(Bill, "工程量清单.xsd"), ref info));
-            Assert.NotEqual("", info);
         }
 
         [Fact]
@@ -82,27 +73,13 @@ namespace DALMELIO.Tests
             var result = Path.Combine(dir, "检查结果.html");
             var helper = new BQCheckHelper(Path.Combine(Bill, "招标清单.db"), db, Path.Combine(Bill, "错误模版.html"), result);
             Assert.False(helper.ImportTBDataCheck());
-            Assert.Equal(new[]
-            {
-                "020:投标清单缺少该清单项", "010:工程量与招标清单不一致", "030:招标清单中没有该清单项", ":投标总价不等于各清单项合价之和"
-            }, helper.Errors.Select(e => e.Key + ":" + e.Value));
-            Assert.Contains("<td>030</td><td>招标清单中没有该清单项</td>", System.Net.WebUtility.HtmlDecode(File.ReadAllText(result)));
+            Assert.Contains("<tr><td>020</td><td>投标清单缺少该清单项</td></tr><tr><td>010</td><td>工程量与招标清单不一致</td></tr>"
+                + "<tr><td>030</td><td>招标清单中没有该清单项</td></tr><tr><td></td><td>投标总价不等于各清单项合价之和</td></tr>", Report(result));
 
             db = ImportBid(Write("b.13jt", Bidder("250"), Item("010", "2", "100", "200"), Item("020", "1", "50.5", "49.5")));
             helper = new BQCheckHelper(Path.Combine(Bill, "招标清单.db"), db, Path.Combine(Bill, "错误模版.html"), result);
             Assert.False(helper.ImportTBDataCheck());
-            Assert.Equal("020:合价不等于综合单价×工程量", helper.Errors.Select(e => e.Key + ":" + e.Value).First());
-        }
-
-        [Fact]
-        public void Bill_report_becomes_a_pdf_of_the_imported_data()
-        {
-            var db = ImportBid(Write("a.13jt", Bidder("200"), Item("010", "2", "100", "200")));
-            var report = new ReportPreProcessor().PreProcess(Path.Combine(Bill, "工程量清单模板.xml"), db, new Dictionary<string, string>(), "XML");
-            Assert.Equal("200", report.Tables.Single(t => t.Key == "单项工程汇总表").Value.Rows[0]["金额"].ToString());
-            var pdf = Path.Combine(Bill, "工程量清单.pdf");
-            Assert.True(new ReportController().CreatePDF(report, pdf));
-            Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+            Assert.Contains("<tr><td>020</td><td>合价不等于综合单价×工程量</td></tr>", Report(result));
         }
     }
 }

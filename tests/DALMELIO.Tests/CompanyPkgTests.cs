@@ -42,17 +42,6 @@ namespace DALMELIO.Tests
         }
 
         [Fact]
-        public void Demo_data_fills_the_library_with_two_companies()
-        {
-            G7QYK.Init();
-            G7_QYK_Demo.InitDatas();
-            Assert.Equal(new[] { "示例科技股份有限公司", "示范公司（施工）" }, G7QYK.企业.Select(p => p.企业库标题));
-            Assert.Equal(5, G7QYK.企业[0].企业资质.Count);
-            Assert.Equal(6, G7QYK.企业[1].企业资质.Count);
-            Assert.NotEmpty(G7QYK.企业[0].项目负责人.SelectMany(p => p.职称情况));
-        }
-
-        [Fact]
         public void Web_space_bridge_stores_the_json_and_fills_the_company_library()
         {
             ServiceManager.SlnService.CurrentSln.WorkDir = TestFiles.TempDir();

@@ -22,20 +22,32 @@ namespace DALMELIO.Tests
         }
 
         /// <summary>
-        /// 企业库替身服务的数据目录（每个锁序列号一个 XML）；服务在 ini 所指的本机地址上启动一次
+        /// 启动企业库替身服务（本机一个空闲端口，空数据目录），客户端的设置（ini 的 QYKWebService_URL）指向它；
+        /// 释放时服务结束、设置复原
         /// </summary>
-        public static string QykData
+        public static IDisposable StartQykService()
         {
-            get
+            var url = RegionServiceHost.FreeUrl();
+            var service = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(RegionServiceHost.Out, "DALMELIO.QYKWebService.exe")}\" {url} \"{TestFiles.TempDir()}\" {Process.GetCurrentProcess().Id}") { UseShellExecute = false, RedirectStandardOutput = true });
+            service.StandardOutput.ReadLine();
+            var ini = Path.Combine(RegionServiceHost.Out, "DALMELIO.CompanyPkg.ini");
+            var setting = File.ReadAllText(ini);
+            File.WriteAllText(ini, $"[system]\r\nQYKWebService_URL={url}\r\n");
+            return new Stop(() =>
             {
-                if (qykData != null) return qykData;
-                qykData = TestFiles.TempDir();
-                var service = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(RegionServiceHost.Out, "DALMELIO.QYKWebService.exe")}\" http://127.0.0.1:8412/ \"{qykData}\" {Process.GetCurrentProcess().Id}") { UseShellExecute = false, RedirectStandardOutput = true });
-                service.StandardOutput.ReadLine();
-                return qykData;
-            }
+                File.WriteAllText(ini, setting);
+                service.Kill();
+            });
         }
-        private static string qykData;
+
+        private sealed class Stop : IDisposable
+        {
+            private readonly Action stop;
+
+            public Stop(Action stop) => this.stop = stop;
+
+            public void Dispose() => stop();
+        }
 
         private static XElement Item(string tag, string guidTag, string guid, params string[] fields) =>
             new XElement(tag, new XElement(guidTag, guid), fields.Select(f => new XElement(f, f + "值")),

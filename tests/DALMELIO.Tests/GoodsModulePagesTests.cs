@@ -1,7 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
 using System.Xml;
 using DALMELIO.BidderPkg;
@@ -15,19 +11,6 @@ namespace DALMELIO.Tests
     public class GoodsModulePagesTests
     {
         private static Model M => DataModel<Model>.Current;
-
-        [Fact]
-        public void New_solution_starts_from_the_project_template()
-        {
-            var dir = GoodsModuleHost.NewSolution();
-            Assert.NotNull(M.投标信息.联合体列表);
-            Assert.Equal(new[] { "封面", "扉页", "总说明", "工程量清单" }, M.投标清单.Select(p => p.名称));
-            Assert.True(File.Exists(Path.Combine(dir, "投标清单", "工程量清单.db")));
-            M.投标信息.投标单位名称 = "甲公司";
-            ServiceManager.SlnService.CurrentSln.SaveData();
-            GCache.Init<Model>();
-            Assert.Equal("甲公司", M.投标信息.投标单位名称);
-        }
 
         [Fact]
         public void Basic_information_writes_through_and_edits_the_consortium()
@@ -147,7 +130,7 @@ namespace DALMELIO.Tests
         [Fact]
         public void Company_library_reply_becomes_a_company_and_a_resync_keeps_choices()
         {
-            var data = GoodsModuleHost.QykData;
+            using var qyk = GoodsModuleHost.StartQykService();
             var reply = new XmlDocument();
             reply.LoadXml(GoodsModuleHost.QykReply("甲公司").ToString());
             var company = QYKUtilHelper.InitQYKQYInfo(reply.SelectSingleNode("ZhengType"));

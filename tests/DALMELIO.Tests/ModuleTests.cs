@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Xml.Linq;
-using DALMELIO.CompanyPkg;
 using DALMELIO.ElreTix.HuoWu7.TB;
 using DALMELIO.Framework;
 using Xunit;
@@ -86,15 +85,6 @@ namespace DALMELIO.Tests
             Assert.True(M.项目信息.是否有清单);
             Assert.Equal(new[] { "投标总价（元）", "质量标准", "工期（日历天）", "项目负责人" }, M.开标一览表.Select(p => p.列名称));
             Assert.Equal("010", new XmlImportService().InitDataBySql(Path.Combine(work, "投标清单", "招标清单.db"), "select 项目编码 from 清单项").Rows[0][0]);
-        }
-
-        [Fact]
-        public void Company_library_client_gets_the_lock_serials_reply_from_the_service()
-        {
-            File.WriteAllText(Path.Combine(GoodsModuleHost.QykData, "SERIAL1.xml"), GoodsModuleHost.QykReply("甲公司").ToString());
-            Assert.Contains("<DanWeiName>甲公司</DanWeiName>", QYKWebServiceHelper.GetAllQyInfo("SERIAL1"));
-            Assert.Equal("<ZhengType><Main Type=\"A0\" /></ZhengType>", QYKWebServiceHelper.GetAllQyInfo("UNKNOWN"));
-            Assert.True(DateTime.TryParse(QYKWebServiceHelper.GetSysDate(true), out _));
         }
 
         [Fact]

@@ -30,10 +30,7 @@ namespace DALMELIO.Tests
 
         public RegionServiceHost(string key, string exeFolder = null)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Url = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}/";
-            listener.Stop();
+            Url = FreeUrl();
             var exe = Path.Combine(exeFolder ?? Out, "DALMELIO.RegionService.exe");
             Service = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {Parent.Id} {Url} {key}") { UseShellExecute = false, RedirectStandardError = true });
             Service.ErrorDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
@@ -51,6 +48,18 @@ namespace DALMELIO.Tests
                 }
             }
             throw new Exception("进程服务未启动：" + Log);
+        }
+
+        /// <summary>
+        /// 本机一个空闲端口上的地址
+        /// </summary>
+        public static string FreeUrl()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var url = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}/";
+            listener.Stop();
+            return url;
         }
 
         /// <summary>

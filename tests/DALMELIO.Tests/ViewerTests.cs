@@ -7,8 +7,6 @@ using DALMELIO.ElreTix.FangJianShiZheng.Viewer;
 using DALMELIO.Framework;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace DALMELIO.Tests
 {
     public class ViewerTests

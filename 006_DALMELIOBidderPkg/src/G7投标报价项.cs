@@ -62,10 +62,11 @@ namespace DALMELIO.BidderPkg
         }
 
         /// <summary>
-        /// 把符合条件的各行的列内容设为 value
+        /// 把符合条件的各行的列内容设为 value；模型没有该值（null）时各行保留用户填写的内容
         /// </summary>
         public void UpdateBidOpening(System.Func<T, bool> match, string value)
         {
+            if (value == null) return;
             foreach (var row in 开标一览表.Where(match)) row.列内容 = value;
         }
 

@@ -2,7 +2,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Text;
+using OpenMcdf;
 
 namespace DALMELIO.Framework
 {
@@ -10,27 +10,28 @@ namespace DALMELIO.Framework
     {
         /// <summary>
         /// 是否带打开密码：加密的 .docx 是含 EncryptedPackage 流的复合文档，
-        /// 加密的 .doc 在 WordDocument 流的 FIB 中置 fEncrypted 位
+        /// 加密的 .doc 在 WordDocument 流的 FIB 中置 fEncrypted 位（复合文档由 OpenMcdf 读）
         /// </summary>
         public static bool IsEncrypt(string doc)
         {
-            var bytes = File.ReadAllBytes(doc);
-            if (bytes.Length < 512 || BitConverter.ToUInt32(bytes, 0) != 0xE011CFD0) return false;
-            var sectorSize = 1 << BitConverter.ToUInt16(bytes, 0x1E);
-            // 目录项按 128 字节对齐，名称为 UTF-16
-            for (var i = sectorSize; i + 128 <= bytes.Length; i += 128)
+            try
             {
-                var nameLength = BitConverter.ToUInt16(bytes, i + 64);
-                if (nameLength < 2 || nameLength > 64) continue;
-                var name = Encoding.Unicode.GetString(bytes, i, nameLength - 2);
-                if (name == "EncryptedPackage") return true;
-                if (name == "WordDocument")
+                using (var root = RootStorage.OpenRead(doc))
                 {
-                    var fib = (BitConverter.ToInt32(bytes, i + 0x74) + 1) * sectorSize;
-                    return fib + 12 <= bytes.Length && (BitConverter.ToUInt16(bytes, fib + 0x0A) & 0x0100) != 0;
+                    if (root.ContainsEntry("EncryptedPackage")) return true;
+                    if (!root.TryOpenStream("WordDocument", out var stream)) return false;
+                    using (stream)
+                    {
+                        var fib = new byte[12];
+                        return stream.Read(fib, 0, fib.Length) == fib.Length && (BitConverter.ToUInt16(fib, 0x0A) & 0x0100) != 0;
+                    }
                 }
             }
-            return false;
+            catch (Exception ex) when (ex is FormatException || ex is EndOfStreamException)
+            {
+                // 不是复合文档（如未加密的 .docx，或不足一个文件头）
+                return false;
+            }
         }
 
         public static void Convert_WordDocument_to_PDF(string source, string pdf)

@@ -93,7 +93,7 @@ namespace DALMELIO.Framework
     }
 
     /// <summary>
-    /// 宿主的进度条：替身直接在后台线程运行任务
+    /// 宿主的进度条：替身直接在后台线程运行任务；任务失败时记日志并如宿主一样提示
     /// </summary>
     public class ProgressBarTasker
     {
@@ -108,7 +108,17 @@ namespace DALMELIO.Framework
 
         public string WorkName { get; set; }
 
-        public void StartAsync(Action work, bool closeOnEnd = true) => Task.Run(work);
+        public void StartAsync(Action work, bool closeOnEnd = true) => Task.Run(() =>
+        {
+            try
+            {
+                work();
+            }
+            catch (Exception ex)
+            {
+                ServiceManager.LogAndShow(ex, WorkName + "失败");
+            }
+        });
 
         public void RunAync(Action work, bool closeOnEnd) => StartAsync(work, closeOnEnd);
     }

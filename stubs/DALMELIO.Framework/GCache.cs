@@ -14,6 +14,8 @@ namespace DALMELIO.Framework
         /// </summary>
         internal static Action Save = () => { };
 
+        private static readonly object saveLock = new object();
+
         /// <summary>
         /// 载入解决方案的模型；解决方案目录还没有模型时先复制模块的项目模板
         /// </summary>
@@ -28,7 +30,12 @@ namespace DALMELIO.Framework
             DataModel<T>.Current.Track();
             Save = () =>
             {
-                using (var writer = File.Create(file)) serializer.Serialize(writer, DataModel<T>.Current);
+                // 一次只存一份；先完整写入临时文件，再替换模型文件
+                lock (saveLock)
+                {
+                    using (var writer = File.Create(file + ".tmp")) serializer.Serialize(writer, DataModel<T>.Current);
+                    File.Replace(file + ".tmp", file, null);
+                }
             };
         }
 

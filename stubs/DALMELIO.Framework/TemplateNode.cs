@@ -72,7 +72,8 @@ namespace DALMELIO.Framework
         public bool IsHtml() => DocumentHelper.IsType(File ?? "", ".html|.htm");
 
         /// <summary>
-        /// HTML 节点的页面模型：类名为去掉标点的书签加 PageModel（子节点的类名可带“上级_”前缀）
+        /// HTML 节点的页面模型：类名为去掉标点的书签加 PageModel（子节点的类名可带“上级_”前缀）；
+        /// 没有这样的类时，找去掉序号后标题相同的类（如 十一、投标保证金缴纳证明材料 与 一资格审查资料_七投标保证金缴纳证明材料PageModel）
         /// </summary>
         [XmlIgnore]
         public HtmlPageModel PageModel
@@ -81,11 +82,19 @@ namespace DALMELIO.Framework
             {
                 if (pageModel != null || !IsHtml()) return pageModel;
                 var name = new string(BookMark.Where(char.IsLetterOrDigit).ToArray()) + "PageModel";
-                var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                    .FirstOrDefault(t => typeof(HtmlPageModel).IsAssignableFrom(t) && !t.IsAbstract && (t.Name == name || t.Name.EndsWith("_" + name)));
+                var types = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } }).ToList();
+                // 先比名称，只有同名的类才载入检查（有的类在 Mono 下载入不了）
+                bool IsPage(Type t) => typeof(HtmlPageModel).IsAssignableFrom(t) && !t.IsAbstract;
+                var type = types.FirstOrDefault(t => (t.Name == name || t.Name.EndsWith("_" + name)) && IsPage(t))
+                    ?? types.FirstOrDefault(t => t.Name.EndsWith("PageModel") && Title(t.Name) == Title(name) && IsPage(t));
                 return pageModel = type == null ? null : (HtmlPageModel)Activator.CreateInstance(type);
             }
         }
         private HtmlPageModel pageModel;
+
+        /// <summary>
+        /// 类名去掉上级前缀与序号
+        /// </summary>
+        private static string Title(string name) => name.Substring(name.LastIndexOf('_') + 1).TrimStart("一二三四五六七八九十".ToCharArray());
     }
 }

@@ -75,7 +75,7 @@ namespace DALMELIO.Tests
                 Assert.Equal(Path.Combine(dir, "示范文本", m.Header + ".pdf"), ((SignaturePageModel)m.PageModel).File);
             // 标题节点合并其可见的子文档，每个一个书签
             using (var merged = PdfReader.Open(Path.Combine(dir, "示范文本", "二、企业基本信息.pdf"), PdfDocumentOpenMode.Modify))
-                Assert.Equal(9, merged.Outlines.Count);
+                Assert.Equal(10, merged.Outlines.Count);
             Assert.True(File.Exists(Path.Combine(dir, "投标清单", "签章投标清单.pdf")));
             Assert.True(File.Exists(Path.Combine(dir, "投标清单", "封面.pdf")));
         }

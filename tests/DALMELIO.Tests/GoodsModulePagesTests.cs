@@ -88,7 +88,10 @@ namespace DALMELIO.Tests
             M.投标多报价列表.Add(new G7投标报价项 { 报价名称 = "投标总报价" });
             var page = new BidOpeningPageModel();
 
+            // 模型还没有负责人姓名：用户在项目负责人行填写的内容不被其他改动冲掉
+            M.开标一览表[1].列内容 = "李四";
             M.投标信息.投标单位名称 = "甲公司";
+            Assert.Equal("李四", M.开标一览表[1].列内容);
             M.投标信息.负责人姓名 = "张三";
             M.投标多报价列表[0].列内容 = "1000.00";
             Assert.Equal(new[] { "甲公司", "张三", "1000.00" }, M.开标一览表.Select(p => p.列内容));
@@ -155,6 +158,21 @@ namespace DALMELIO.Tests
             var old = DALMELIO.ElreTix.HuoWu.TB.QYKUtilHelper.InitQYKQYInfo(reply.SelectSingleNode("ZhengType"));
             Assert.Equal("甲公司", old.企业名称);
             Assert.StartsWith("http://127.0.0.1:8412/showImMirror?", old.企业资质[0].获取地址);
+        }
+
+        private static string[] WpfResources(string assembly)
+        {
+            var dll = System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(RegionServiceHost.Out, assembly + ".dll"));
+            using (var reader = new System.Resources.ResourceReader(dll.GetManifestResourceStream(assembly + ".g.resources")))
+                return reader.Cast<System.Collections.DictionaryEntry>().Select(e => (string)e.Key).ToArray();
+        }
+
+        [Fact]
+        public void Window_and_image_that_the_module_opens_are_built_as_wpf_resources()
+        {
+            // CreateWindow(new SelectQYKPageModel(...)) 找窗口 SelectQYK；空清单页面的图片 /DALMELIO.ComnPkg;component/Imgs/emptycos.png
+            Assert.Contains("src/selectqyk.baml", WpfResources("DALMELIO.CompanyPkg"));
+            Assert.Contains("imgs/emptycos.png", WpfResources("DALMELIO.ComnPkg"));
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using DALMELIO.ElreTix.HuoWu7.TB;
 using DALMELIO.Framework;
@@ -64,7 +65,7 @@ namespace DALMELIO.Tests
             Assert.Equal("合格", M.开标一览表.Single(p => p.列名称 == "质量标准").列内容);
             Assert.Equal("投标总报价", M.投标多报价列表.Single().报价名称);
             Assert.Equal(new[] { "一、封面", "二、企业基本信息" }, M.资格审查文件.Where(n => n.IsVisible).Select(n => n.BookMark));
-            Assert.True(M.资格审查文件[1].ChildNodes.All(n => !n.IsVisible));
+            Assert.Equal(new[] { "(一)、投标人基本情况表" }, M.资格审查文件[1].ChildNodes.Where(n => n.IsVisible).Select(n => n.BookMark));
             Assert.Equal(new[] { "十一、投标函" }, M.商务文件.Where(n => n.IsVisible).Select(n => n.BookMark));
             Assert.Equal(new[] { "施工方案组织", "售后服务" }, M.技术文件.Select(n => n.BookMark));
             Assert.True(M.技术文件.All(n => n.MustImportUserFile && n.File == "技术标空白文件.pdf"));
@@ -72,6 +73,24 @@ namespace DALMELIO.Tests
             Assert.True(File.Exists(Path.Combine(work, "招标书", "GEFile", "PBZB.xml")));
             for (var i = 0; i < 50 && !File.ReadAllText(Path.Combine(work, "Model.xml")).Contains("电梯采购"); i++) Thread.Sleep(100);
             Assert.Contains("电梯采购", File.ReadAllText(Path.Combine(work, "Model.xml")));
+        }
+
+        [Fact]
+        public void Sample_tender_project_converts_for_signing()
+        {
+            NewProject(TenderFiles.Tender(dir));
+            Assert.Equal(new[] { "一、封面", "二、企业基本信息", "十一、投标函", "施工方案组织", "售后服务" }, ConvertFilesHelper.RunConvert().Select(m => m.Header));
+        }
+
+        [Fact]
+        public void Documents_of_the_longer_lists_that_the_tender_asks_for_are_converted()
+        {
+            NewProject(TenderFiles.Tender(dir, documents: new[] { "二、企业基本信息", "(四)、具备注册建造师资格项目负责人", "七、国家实行强制性认证的证书、生产许可证",
+                "十一、投标保证金缴纳证明材料", "二十四、其他材料", "二十一、其他材料（技术文件）" }));
+            Assert.Equal(new[] { "二、企业基本信息", "七、国家实行强制性认证的证书、生产许可证", "十一、投标保证金缴纳证明材料", "二十四、其他材料", "二十一、其他材料（技术文件）", "施工方案组织", "售后服务" },
+                ConvertFilesHelper.RunConvert().Select(m => m.Header));
+            Assert.True(M.资格审查文件[1].ChildNodes.Single(n => n.BookMark == "(四)、具备注册建造师资格项目负责人").IsVisible);
+            Assert.IsType<一资格审查资料_七投标保证金缴纳证明材料PageModel>(M.资格审查文件.Single(n => n.BookMark == "十一、投标保证金缴纳证明材料").PageModel);
         }
 
         [Fact]
@@ -85,6 +104,19 @@ namespace DALMELIO.Tests
             Assert.True(M.项目信息.是否有清单);
             Assert.Equal(new[] { "投标总价（元）", "质量标准", "工期（日历天）", "项目负责人" }, M.开标一览表.Select(p => p.列名称));
             Assert.Equal("010", new XmlImportService().InitDataBySql(Path.Combine(work, "投标清单", "招标清单.db"), "select 项目编码 from 清单项").Rows[0][0]);
+        }
+
+        [Fact]
+        public async Task Saves_running_together_leave_a_whole_model_file()
+        {
+            var model = Path.Combine(NewProject(TenderFiles.Tender(dir)), "Model.xml");
+            var saves = Enumerable.Range(0, 3).Select(_ => Task.Run(() =>
+            {
+                for (var i = 0; i < 20; i++) ServiceManager.SlnService.SaveSln();
+            })).ToArray();
+            while (!saves.All(t => t.IsCompleted)) XDocument.Load(model);
+            await Task.WhenAll(saves);
+            Assert.Contains("电梯采购", File.ReadAllText(model));
         }
 
         [Fact]

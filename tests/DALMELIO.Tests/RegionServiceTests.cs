@@ -1,9 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Text;
 using DALMELIO.Framework;
+using OpenMcdf;
 using Xunit;
 
 namespace DALMELIO.Tests
@@ -85,17 +86,51 @@ namespace DALMELIO.Tests
         }
 
         /// <summary>
-        /// 加密的 .docx：复合文档，目录中有 EncryptedPackage 流
+        /// 加密的 .docx：复合文档，含 EncryptedPackage 流
         /// </summary>
         private static void WriteEncryptedDocx(string path)
         {
-            var bytes = new byte[1024];
-            BitConverter.GetBytes(0xE11AB1A1E011CFD0).CopyTo(bytes, 0);
-            BitConverter.GetBytes((ushort)9).CopyTo(bytes, 0x1E);
-            var name = Encoding.Unicode.GetBytes("EncryptedPackage\0");
-            name.CopyTo(bytes, 512 + 128);
-            BitConverter.GetBytes((ushort)name.Length).CopyTo(bytes, 512 + 128 + 64);
-            File.WriteAllBytes(path, bytes);
+            using (var root = RootStorage.Create(path))
+            using (var stream = root.CreateStream("EncryptedPackage"))
+                stream.Write(new byte[16], 0, 16);
+        }
+
+        /// <summary>
+        /// 由 LibreOffice（python3-uno）另存为带打开密码的 Word 97 文件：参数依次为 路径、正文……
+        /// </summary>
+        private const string SaveWithPasswordPy = @"
+import sys, os, time, subprocess, uno
+from com.sun.star.beans import PropertyValue
+def pv(n, v):
+    p = PropertyValue(); p.Name = n; p.Value = v; return p
+pipe = 'dalmelio%d' % os.getpid()
+office = subprocess.Popen(['soffice', '--headless', '--norestore', '--accept=pipe,name=%s;urp;' % pipe])
+local = uno.getComponentContext()
+resolver = local.ServiceManager.createInstanceWithContext('com.sun.star.bridge.UnoUrlResolver', local)
+for i in range(100):
+    try:
+        ctx = resolver.resolve('uno:pipe,name=%s;urp;StarOffice.ComponentContext' % pipe); break
+    except Exception:
+        time.sleep(0.3)
+desktop = ctx.ServiceManager.createInstanceWithContext('com.sun.star.frame.Desktop', ctx)
+for path, text in zip(sys.argv[1::2], sys.argv[2::2]):
+    doc = desktop.loadComponentFromURL('private:factory/swriter', '_blank', 0, (pv('Hidden', True),))
+    doc.Text.setString(text)
+    doc.storeToURL(uno.systemPathToFileUrl(path), (pv('FilterName', 'MS Word 97'), pv('Password', 'secret')))
+    doc.close(True)
+try:
+    desktop.terminate()
+except Exception:
+    pass
+office.wait()
+";
+
+        private static void SaveWithPassword(params string[] pathsAndTexts)
+        {
+            var script = Path.Combine(TestFiles.TempDir(), "save.py");
+            File.WriteAllText(script, SaveWithPasswordPy);
+            using (var p = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"\"{script}\" " + string.Join(" ", pathsAndTexts.Select(a => $"\"{a}\""))) { UseShellExecute = false }))
+                p.WaitForExit();
         }
 
         [Fact]
@@ -104,15 +139,18 @@ namespace DALMELIO.Tests
             var dir = TestFiles.TempDir();
             var docx = Path.Combine(dir, "说明.docx");
             WriteDocx(docx, "投标说明");
-            var encrypted = Path.Combine(dir, "加密.docx");
-            WriteEncryptedDocx(encrypted);
+            // 短 .doc 的 WordDocument 流不足 4096 字节（在复合文档的小流中），长的在普通扇区中
+            var encrypted = new[] { Path.Combine(dir, "加密.docx"), Path.Combine(dir, "短.doc"), Path.Combine(dir, "长.doc") };
+            WriteEncryptedDocx(encrypted[0]);
+            SaveWithPassword(encrypted[1], "投标说明", encrypted[2], string.Concat(Enumerable.Repeat("投标说明", 3000)));
             var pdf = Path.Combine(dir, "说明.pdf");
             using (var host = new RegionServiceHost("document"))
             {
                 Assert.Null(host.Call("_Convert_To_PDF", docx, pdf, "Red", true)["error"]);
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf));
 
-                Assert.Equal("文件导入失败，请清除文件密码后重新导入。", (string)host.Call("_Convert_To_PDF", encrypted, pdf, "Red", true)["error"]);
+                foreach (var file in encrypted)
+                    Assert.Equal("文件导入失败，请清除文件密码后重新导入。", (string)host.Call("_Convert_To_PDF", file, pdf, "Red", true)["error"]);
                 // 输出目录不存在：LibreOffice、WPS、Word 依次失败
                 Assert.StartsWith("调用本机Word转PDF组件失败", (string)host.Call("_Convert_To_PDF", docx, Path.Combine(dir, "无此目录", "x.pdf"), "Red", false)["error"]);
                 Assert.Contains("未发布的方法", (string)host.Call("_Register_Module", Driver)["error"]);

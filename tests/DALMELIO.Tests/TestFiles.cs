@@ -77,7 +77,7 @@ namespace DALMELIO.Tests
     {
         public const string Region = "aldavo.房建市政.货物电梯（7.0平台）";
 
-        public static string Tender(string dir, bool bill = false, bool consortium = false, string region = Region, string version = "7.8.2015.5000", string billXml = null)
+        public static string Tender(string dir, bool bill = false, bool consortium = false, string region = Region, string version = "7.8.2015.5000", string billXml = null, string[] documents = null)
         {
             var mx = new Dictionary<string, string>
             {
@@ -87,7 +87,7 @@ namespace DALMELIO.Tests
             var pbzb = $"<XiangMuInfo XiangMuMC=\"电梯采购\" BiaoDuanMC=\"一标段\" BiaoDuanBM=\"BD-01\" JianSheDW=\"某医院\" ZhaoBiaoDL=\"某代理\"><BiaoShu>"
                 + "<ZBFileTender><ZBFile FileName=\"招标文件正文\" TenderName=\"招标文件正文.pdf\" TenderLx=\"1\" FileLx=\"1\"/></ZBFileTender>"
                 + "<ZBInfo>" + string.Concat(mx.Select(m => $"<ZBInfoMx BookMarkName=\"{m.Key}\" MarkValue=\"{m.Value}\"/>")) + "</ZBInfo>"
-                + "<TBFileTender>" + string.Concat(new[] { "一、封面", "二、企业基本信息", "十一、投标函" }.Select(f => $"<TBFileMx FileName=\"{f}\"/>")) + "</TBFileTender>"
+                + "<TBFileTender>" + string.Concat((documents ?? new[] { "一、封面", "二、企业基本信息", "(一)、投标人基本情况表", "十一、投标函" }).Select(f => $"<TBFileMx FileName=\"{f}\"/>")) + "</TBFileTender>"
                 + "<PFMethod><PBBFSet TechAB=\"0\" IsAllowZGYS=\"1\" PBBFName=\"盐城省版综合评估法\"/><CBPS/><TechPS><TechCS Psys=\"施工方案/组织\" PFDMapUrl=\"\"/><TechCS Psys=\"售后服务\" PFDMapUrl=\"8.1.2\"/></TechPS></PFMethod>"
                 + "</BiaoShu><JingJiBiao><KBInfo><KBInfoMX ID=\"1\" MC=\"投标人\" Type=\"投标单位名称\"/><KBInfoMX ID=\"2\" MC=\"项目负责人\" Type=\"项目负责人\"/>"
                 + "<KBInfoMX ID=\"3\" MC=\"质量标准\" Type=\"质量标准\"/><KBInfoMX ID=\"4\" MC=\"投标总价（元）\" Type=\"投标总报价\"/></KBInfo></JingJiBiao></XiangMuInfo>";

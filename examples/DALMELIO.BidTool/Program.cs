@@ -19,13 +19,6 @@ namespace DALMELIO.BidTool
                 return 2;
             }
             ServiceManager.Region.专业标识 = "aldavo.房建市政.货物电梯（7.0平台）";
-            var ext = ServiceManager.Region.扩展名;
-            ext.招标文件 = ".jszf";
-            ext.答疑文件 = ".jscf";
-            ext.投标文件 = ".jstf";
-            ext.未加密投标文件 = ".njstf";
-            ext.控制价文件 = ".jsbf";
-
             var module = new Module();
             ServiceManager.RModule = module;
             if (!module.AcceptAndVerifyZBFile(args[0]))

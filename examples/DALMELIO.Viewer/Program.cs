@@ -1,4 +1,4 @@
-// 示例：查看器程序（宿主）的最小替代。只做宿主的那部分：设置地区扩展名，
+// 示例：查看器程序（宿主）的最小替代。只做宿主的那部分（地区扩展名由框架替身给出）：
 // 问插件是否接受文件，打开它，列出打开的目录树（标题与 PDF 文件）。
 using System;
 using DALMELIO.ElreTix.FangJianShiZheng.Viewer;
@@ -10,13 +10,6 @@ namespace DALMELIO.Viewer
     {
         static int Main(string[] args)
         {
-            var ext = ServiceManager.Region.扩展名;
-            ext.招标文件 = ".jszf";
-            ext.答疑文件 = ".jscf";
-            ext.投标文件 = ".jstf";
-            ext.未加密投标文件 = ".njstf";
-            ext.控制价文件 = ".jsbf";
-
             var module = new GViewerRegionModule();
             if (args.Length != 1 || !module.AcceptFile(args[0]))
             {

@@ -95,7 +95,7 @@ namespace DALMELIO.Framework
     }
 
     /// <summary>
-    /// 当前地区专业：标识与各类文件的扩展名（带点），由宿主设置
+    /// 当前地区专业：标识由宿主设置；各类文件的扩展名（带点）为宿主给本地区设的值
     /// </summary>
     public class RegionInfo
     {
@@ -105,11 +105,11 @@ namespace DALMELIO.Framework
 
         public class ExtNames
         {
-            public string 招标文件 { get; set; }
-            public string 答疑文件 { get; set; }
-            public string 投标文件 { get; set; }
-            public string 未加密投标文件 { get; set; }
-            public string 控制价文件 { get; set; }
+            public string 招标文件 { get; set; } = ".jszf";
+            public string 答疑文件 { get; set; } = ".jscf";
+            public string 投标文件 { get; set; } = ".jstf";
+            public string 未加密投标文件 { get; set; } = ".njstf";
+            public string 控制价文件 { get; set; } = ".jsbf";
         }
     }
 

@@ -24,7 +24,6 @@ namespace DALMELIO.Tests
         {
             ServiceManager.AppRoot = dir;
             ServiceManager.Region.专业标识 = TenderFiles.Region;
-            TestFiles.SetRegionExtensions();
         }
 
         /// <summary>

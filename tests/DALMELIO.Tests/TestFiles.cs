@@ -20,19 +20,6 @@ namespace DALMELIO.Tests
             return dir;
         }
 
-        /// <summary>
-        /// 宿主（查看器程序）设置的地区扩展名，与 DALMELIO.Viewer 示例相同
-        /// </summary>
-        public static void SetRegionExtensions()
-        {
-            var ext = ServiceManager.Region.扩展名;
-            ext.招标文件 = ".jszf";
-            ext.答疑文件 = ".jscf";
-            ext.投标文件 = ".jstf";
-            ext.未加密投标文件 = ".njstf";
-            ext.控制价文件 = ".jsbf";
-        }
-
         public static byte[] Zip(Dictionary<string, string> files)
         {
             using (var ms = new MemoryStream())

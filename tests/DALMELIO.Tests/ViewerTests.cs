@@ -16,7 +16,6 @@ namespace DALMELIO.Tests
         public ViewerTests()
         {
             ServiceManager.AppRoot = dir;
-            TestFiles.SetRegionExtensions();
         }
 
         private static List<string> Open(string file) =>

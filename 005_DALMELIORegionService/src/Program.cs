@@ -45,9 +45,8 @@ namespace DALMELIO.RegionService
                 {
                     var exe_path = Path.Combine(Application.StartupPath, "DALMELIO.RegionService.exe");
                     ExecCommand($"netsh advfirewall firewall add rule name=\"DALMELIO.RegionService.exe In\" dir=in action=allow program=\"{exe_path}\" enable=yes");
-                    // The firewall is turned off and then on again across all profiles, right
-                    // after the rule is added.
-                    ExecCommand($"netsh advfirewall set allprofiles state off");
+                    // After the rule is added the firewall is set on across all profiles; it is never
+                    // turned off.
                     ExecCommand($"netsh advfirewall set allprofiles state on");
                 }
                 catch (Exception ex)

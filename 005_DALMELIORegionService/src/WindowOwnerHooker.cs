@@ -66,7 +66,7 @@ namespace DALMELIO.RegionService
             if (nCode == WH_CBT && _parent != IntPtr.Zero)
             {
                 // The registered owner window is never re-owned to itself.
-                if (wParam == _parent) return IntPtr.Zero;
+                if (wParam == _parent) return WinAPIHelper.CallNextHookEx(_hhk, nCode, wParam, lParam);
 
                 StringBuilder sb1 = new StringBuilder(512);
                 WinAPIHelper.GetWindowText(wParam, sb1, sb1.Capacity);
@@ -75,7 +75,7 @@ namespace DALMELIO.RegionService
                 {
                     // Windows whose text starts with this prefix are left with their current
                     // owner.
-                    if (clsname.StartsWith("frmGeb7UnHook")) return IntPtr.Zero;
+                    if (clsname.StartsWith("frmGeb7UnHook")) return WinAPIHelper.CallNextHookEx(_hhk, nCode, wParam, lParam);
                 }
                 int GWL_HWNDPARENT = (-8);
                 var ret = WinAPIHelper.GetWindowLong(wParam, GWL_HWNDPARENT);
@@ -131,8 +131,9 @@ namespace DALMELIO.RegionService
             }
 
 
-            // The hook returns zero every time, so activation is never blocked.
-            return IntPtr.Zero;
+            // Every notification, negative codes included, is passed on to the next hook in the
+            // chain, and its answer is returned.
+            return WinAPIHelper.CallNextHookEx(_hhk, nCode, wParam, lParam);
         }
     }
 }

@@ -149,6 +149,7 @@ namespace DALMELIO.RegionService
                 var beginTime = DateTime.Now;
                 //判断是否调试模式
                 if (!IsRegistedService && IsDebug) Debugger.Launch();
+                filename = ModuleFile(filename);
                 RegionService.ModulesRoot = Path.GetDirectoryName(filename);
                 var modules = LoadModules(filename);
                 //签章服务方法 
@@ -217,6 +218,17 @@ namespace DALMELIO.RegionService
 
         }
 
+        /// <summary>
+        /// 模块须位于进程服务自身目录内，返回其完整路径
+        /// </summary>
+        private string ModuleFile(string filename)
+        {
+            var path = Path.GetFullPath(filename);
+            if (!path.StartsWith(Path.GetFullPath(this.ExesRoot), StringComparison.OrdinalIgnoreCase))
+                throw new Exception(string.Format("未能加载模块[{0}]，模块须位于进程服务目录[{1}]内", filename, this.ExesRoot));
+            return path;
+        }
+
         private static List<IRegionService> LoadModules(string filename)
         {
             if (!File.Exists(filename))
@@ -259,6 +271,7 @@ namespace DALMELIO.RegionService
                 Debugger.Launch();
             }
             var res = new EnvironmentResult { Result = true, Messages = new List<string>() };
+            filename = ModuleFile(filename);
             RegionService.ModulesRoot = Path.GetDirectoryName(filename);
 
             try
@@ -311,6 +324,8 @@ namespace DALMELIO.RegionService
             }
             catch (Exception ex)
             {
+                res.Result = false;
+                res.Messages.Add(ex.Message);
                 ServiceManager.LogError(ex);
             }
             return res;
@@ -372,6 +387,11 @@ namespace DALMELIO.RegionService
             if (IsDebug)
             {
                 Debugger.Launch();
+            }
+            //只将DOC或DOCX文件转为PDF文件
+            if (!new[] { ".doc", ".docx" }.Contains(Path.GetExtension(sourceword).ToLower()) || Path.GetExtension(destpdf).ToLower() != ".pdf")
+            {
+                throw new Exception("只能将doc、docx格式的文件转换为pdf文件。");
             }
             //首先判断DOC或DOCX文件是否已加密
             if (AsposeWordsHepler.IsEncrypt(sourceword))

@@ -25,6 +25,11 @@ namespace DALMELIO.Framework
 
         public static bool UnhookWindowsHookEx(IntPtr hhk) => true;
 
+        /// <summary>
+        /// 没有下一个钩子：返回 0
+        /// </summary>
+        public static IntPtr CallNextHookEx(IntPtr hhk, int nCode, IntPtr wParam, IntPtr lParam) => IntPtr.Zero;
+
         public static int GetWindowText(IntPtr hWnd, StringBuilder text, int max) => 0;
 
         public static IntPtr GetWindowLong(IntPtr hWnd, int index) => IntPtr.Zero;

@@ -13,6 +13,16 @@ namespace DALMELIO.Tests
     {
         private static string Driver => Path.Combine(RegionServiceHost.Out, "DALMELIO.CALock.dll");
 
+        /// <summary>
+        /// 进程服务目录之外的一份驱动
+        /// </summary>
+        private static string OutsideDriver()
+        {
+            var copy = Path.Combine(TestFiles.TempDir(), "DALMELIO.CALock.dll");
+            File.Copy(Driver, copy);
+            return copy;
+        }
+
         [Fact]
         public void Connect_answers_the_process_id_and_accepts_the_parent()
         {
@@ -47,12 +57,13 @@ namespace DALMELIO.Tests
         }
 
         [Fact]
-        public void Registering_a_missing_file_or_a_dll_without_driver_fails()
+        public void Registering_a_missing_file_a_dll_without_driver_or_one_outside_the_service_folder_fails()
         {
             using (var host = new RegionServiceHost("signature"))
             {
                 Assert.Equal("注册签章服务异常，请确保签章驱动已安装。", (string)host.Call("_Register_Module", "/no/such/driver.dll")["error"]);
                 Assert.Equal("注册签章服务异常，请确保签章驱动已安装。", (string)host.Call("_Register_Module", Path.Combine(RegionServiceHost.Out, "NetOffice.dll"))["error"]);
+                Assert.Equal("注册签章服务异常，请确保签章驱动已安装。", (string)host.Call("_Register_Module", OutsideDriver())["error"]);
                 Assert.False((bool)host.Call("_Is_Registed_Module")["result"]);
             }
         }
@@ -68,6 +79,8 @@ namespace DALMELIO.Tests
 
                 result = host.Call("Check_Module_Environment", Path.Combine(RegionServiceHost.Out, "NetOffice.dll"))["result"];
                 Assert.Equal("未实现接口，跳过检查", (string)result["Messages"].Single());
+
+                Assert.Contains("模块须位于进程服务目录", (string)host.Call("Check_Module_Environment", OutsideDriver())["error"]);
             }
         }
 
@@ -153,6 +166,9 @@ office.wait()
                     Assert.Equal("文件导入失败，请清除文件密码后重新导入。", (string)host.Call("_Convert_To_PDF", file, pdf, "Red", true)["error"]);
                 // 输出目录不存在：LibreOffice、WPS、Word 依次失败
                 Assert.StartsWith("调用本机Word转PDF组件失败", (string)host.Call("_Convert_To_PDF", docx, Path.Combine(dir, "无此目录", "x.pdf"), "Red", false)["error"]);
+                // 只由 Word 文件转出 PDF 文件
+                Assert.Equal("只能将doc、docx格式的文件转换为pdf文件。", (string)host.Call("_Convert_To_PDF", docx, Path.Combine(dir, "说明.txt"), "Red", true)["error"]);
+                Assert.False(File.Exists(Path.Combine(dir, "说明.txt")));
                 Assert.Contains("未发布的方法", (string)host.Call("_Register_Module", Driver)["error"]);
             }
         }

@@ -173,11 +173,11 @@ namespace DALMELIO.ElreTix.FangJianShiZheng.Viewer
                 {
                     var doc = new XmlDocument();
                     doc.Load(path);
-                    var content = (doc.SelectSingleNode("ZBFile/ZBFileContent") as XmlElement).InnerText;
+                    var content = (doc.SelectSingleNode("ZBFile/ZBFileContent") as XmlElement)?.InnerText;
                     if (string.IsNullOrEmpty(content)) throw new Exception("文件信息损坏：ZBFileContent为空！");
-                    var sign = (doc.SelectSingleNode("ZBFile/ZBFileDigitalSignal") as XmlElement).InnerText;
+                    var sign = (doc.SelectSingleNode("ZBFile/ZBFileDigitalSignal") as XmlElement)?.InnerText;
                     if (string.IsNullOrEmpty(sign)) throw new Exception("文件信息损坏：ZBFileDigitalSignal为空！");
-                    var zbEncryptPublicKey = (doc.SelectSingleNode("ZBFile/ZBRPublicKey") as XmlElement).InnerText;
+                    var zbEncryptPublicKey = (doc.SelectSingleNode("ZBFile/ZBRPublicKey") as XmlElement)?.InnerText;
                     if (string.IsNullOrEmpty(zbEncryptPublicKey)) throw new Exception("文件信息损坏：ZBRPublicKey为空！");
 
                     if (!Directory.Exists(TempFolder))
@@ -217,11 +217,11 @@ namespace DALMELIO.ElreTix.FangJianShiZheng.Viewer
                 {
                     var doc1 = new XmlDocument();
                     doc1.Load(path);
-                    var content = (doc1.SelectSingleNode("DYFile/DYFileContent") as XmlElement).InnerText;
+                    var content = (doc1.SelectSingleNode("DYFile/DYFileContent") as XmlElement)?.InnerText;
                     if (string.IsNullOrEmpty(content)) throw new Exception("文件信息损坏：DYFileContent为空！");
-                    var sign = (doc1.SelectSingleNode("DYFile/DYFileDigitalSignal") as XmlElement).InnerText;
+                    var sign = (doc1.SelectSingleNode("DYFile/DYFileDigitalSignal") as XmlElement)?.InnerText;
                     if (string.IsNullOrEmpty(sign)) throw new Exception("文件信息损坏：DYFileDigitalSignal为空！");
-                    var zbEncryptPublicKey = (doc1.SelectSingleNode("DYFile/ZBRPublicKey") as XmlElement).InnerText;
+                    var zbEncryptPublicKey = (doc1.SelectSingleNode("DYFile/ZBRPublicKey") as XmlElement)?.InnerText;
 
                     if (string.IsNullOrEmpty(zbEncryptPublicKey)) throw new Exception("文件信息损坏：ZBRPublicKey为空！");
 
@@ -264,7 +264,7 @@ namespace DALMELIO.ElreTix.FangJianShiZheng.Viewer
 
                     var doc1 = new XmlDocument();
                     doc1.Load(path);
-                    var content = (doc1.SelectSingleNode("TBFile/Cryptograph") as XmlElement).InnerText;
+                    var content = (doc1.SelectSingleNode("TBFile/Cryptograph") as XmlElement)?.InnerText;
                     if (string.IsNullOrEmpty(content)) throw new Exception("文件信息损坏：Cryptograph为空！");
 
                     var DigitalEnvelope = doc1.SelectSingleNode("TBFile/DigitalEnvelope")?.InnerText;
@@ -373,11 +373,11 @@ namespace DALMELIO.ElreTix.FangJianShiZheng.Viewer
                     var doc = new XmlDocument();
                     doc.Load(path);
 
-                    var content = (doc.SelectSingleNode("BDFile/BDFileContent") as XmlElement).InnerText;
+                    var content = (doc.SelectSingleNode("BDFile/BDFileContent") as XmlElement)?.InnerText;
                     if (string.IsNullOrEmpty(content)) throw new Exception("文件信息损坏：BDFileContent为空！");
-                    var sign = (doc.SelectSingleNode("BDFile/BDFileDigitalSignal") as XmlElement).InnerText;
+                    var sign = (doc.SelectSingleNode("BDFile/BDFileDigitalSignal") as XmlElement)?.InnerText;
                     if (string.IsNullOrEmpty(sign)) throw new Exception("文件信息损坏：BDFileDigitalSignal为空！");
-                    var zbEncryptPublicKey = (doc.SelectSingleNode("BDFile/ZBRPublicKey") as XmlElement).InnerText;
+                    var zbEncryptPublicKey = (doc.SelectSingleNode("BDFile/ZBRPublicKey") as XmlElement)?.InnerText;
                     if (string.IsNullOrEmpty(zbEncryptPublicKey)) throw new Exception("文件信息损坏：ZBRPublicKey为空！");
 
                     if (!Directory.Exists(TempFolder))

@@ -171,7 +171,7 @@ namespace DALMELIO.ElreTix.Common
             try
             {
                 // Any error, such as a missing or locked file, returns an empty string.
-                // ConvertToBase64 would then write an empty file.
+                // ConvertToBase64 then writes nothing and returns false.
                 using (FileStream fs = new FileStream(filePath, FileMode.Open))
                 {
                     byte[] fileBt = new byte[fs.Length];
@@ -218,8 +218,8 @@ namespace DALMELIO.ElreTix.Common
             string result = string.Empty;
             try
             {
-                // Any error returns an empty string, which Base64StrToFile turns into an empty
-                // output file.
+                // Any error returns an empty string. ConvertFromBase64 then writes nothing and
+                // returns false.
                 using (FileStream fs = new FileStream(filePath, FileMode.Open))
                 {
                     byte[] fileBt = new byte[fs.Length];
@@ -264,8 +264,9 @@ namespace DALMELIO.ElreTix.Common
         /// <returns></returns>
         public static bool ConvertToBase64(string AFileName, string A64FileName)
         {
-
-            return StrToFile(FileToBase64Str(AFileName), A64FileName);
+            var base64Str = FileToBase64Str(AFileName);
+            if (string.IsNullOrEmpty(base64Str)) return false;
+            return StrToFile(base64Str, A64FileName);
         }
 
 
@@ -279,8 +280,10 @@ namespace DALMELIO.ElreTix.Common
         {
 
             // The Base64 text file is read as UTF-8 and decoded back to the original bytes, the
-            // reverse of ConvertToBase64.
-            return Base64StrToFile(FileToStr(A64FileName), AFileName);
+            // reverse of ConvertToBase64. A file that can't be read gives false.
+            var base64Str = FileToStr(A64FileName);
+            if (string.IsNullOrEmpty(base64Str)) return false;
+            return Base64StrToFile(base64Str, AFileName);
         }
 
         /// <summary>
@@ -363,21 +366,21 @@ namespace DALMELIO.ElreTix.Common
             {
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.Load(path);
-                string ZBFileContent = (xmlDoc.SelectSingleNode("ZBFile/ZBFileContent") as XmlElement).InnerText;
+                string ZBFileContent = (xmlDoc.SelectSingleNode("ZBFile/ZBFileContent") as XmlElement)?.InnerText;
                 if (string.IsNullOrEmpty(ZBFileContent))
                     throw new Exception("文件信息损坏：ZBFileContent为空！");
 
-                string ZBFileDigitalSignal = (xmlDoc.SelectSingleNode("ZBFile/ZBFileDigitalSignal") as XmlElement).InnerText;
+                string ZBFileDigitalSignal = (xmlDoc.SelectSingleNode("ZBFile/ZBFileDigitalSignal") as XmlElement)?.InnerText;
                 if (string.IsNullOrEmpty(ZBFileDigitalSignal))
                     throw new Exception("文件信息损坏：ZBFileDigitalSignal为空！");
 
-                string ZBRPublicKey = (xmlDoc.SelectSingleNode("ZBFile/ZBRPublicKey") as XmlElement).InnerText;
+                string ZBRPublicKey = (xmlDoc.SelectSingleNode("ZBFile/ZBRPublicKey") as XmlElement)?.InnerText;
                 if (string.IsNullOrEmpty(ZBRPublicKey))
                     throw new Exception("文件信息损坏：ZBRPublicKey为空！");
 
                 // Sets the shared static zbVersion as a side effect, before the signature is
                 // checked. A file that later fails verification still leaves its version here.
-                zbVersion = (xmlDoc.SelectSingleNode("ZBFile/SoftVersion") as XmlElement).InnerText;
+                zbVersion = (xmlDoc.SelectSingleNode("ZBFile/SoftVersion") as XmlElement)?.InnerText;
                 if (string.IsNullOrEmpty(zbVersion))
                     throw new Exception("文件信息损坏：SoftVersion为空！");
 

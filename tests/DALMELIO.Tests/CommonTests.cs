@@ -45,6 +45,10 @@ namespace DALMELIO.Tests
             Assert.True(ElreTixCommon.ConvertFromBase64(Path.Combine(dir, "t.b64"), Path.Combine(dir, "back.txt")));
             Assert.Equal("招标文件", File.ReadAllText(Path.Combine(dir, "back.txt")));
             Assert.Equal("", ElreTixCommon.FileToBase64Str(Path.Combine(dir, "missing")));
+            // 读不到的文件：不写空文件，返回 false
+            Assert.False(ElreTixCommon.ConvertToBase64(Path.Combine(dir, "missing"), Path.Combine(dir, "m.b64")));
+            Assert.False(ElreTixCommon.ConvertFromBase64(Path.Combine(dir, "missing"), Path.Combine(dir, "m.txt")));
+            Assert.False(File.Exists(Path.Combine(dir, "m.b64")) || File.Exists(Path.Combine(dir, "m.txt")));
         }
 
         [Fact]

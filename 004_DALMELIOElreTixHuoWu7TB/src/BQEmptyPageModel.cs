@@ -120,6 +120,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                 var pt = new ProgressBarTasker("导入文件", 10) { ConsumingTime = 200 };
                 pt.RunAync(() =>
                 {
+                    string newDBPath = null;
                     try
                     {
                         if (DocumentHelper.IsType(fileName, FileExt.投标清单))
@@ -155,14 +156,14 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                             var newDBId = GuidHelper.GetGuidN();
                             // A fresh GUID-named copy is made for each import, so the template
                             // database beside FilePath is never written to.
-                            var newDBPath = Path.GetDirectoryName(清单NavBar.FilePath) + @"\" + newDBId + ".db";
+                            newDBPath = Path.GetDirectoryName(清单NavBar.FilePath) + @"\" + newDBId + ".db";
 
                             File.Copy(templateDB, newDBPath, true);
                             templateDB = newDBPath;
 
                             // The current database name is kept as the "original" so that a failed
-                            // rule check can restore it. The earlier original was deleted before
-                            // the import started, so at most one previous database is kept.
+                            // import can restore it. The earlier original was deleted before the
+                            // import started, so at most one previous database is kept.
                             DataModel<Model>.Current.清单信息.原投标清单数据库名称 = DataModel<Model>.Current.清单信息.投标清单数据库名称;
                             DataModel<Model>.Current.清单信息.投标清单数据库名称 = Path.GetFileName(templateDB);
 
@@ -198,8 +199,9 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                             {
                                 // A failed rule check puts the previous database name back and
                                 // deletes the new copy. The model then points at the data it used
-                                // before this import.
+                                // before this import, which is no longer an "original" to delete.
                                 DataModel<Model>.Current.清单信息.投标清单数据库名称 = DataModel<Model>.Current.清单信息.原投标清单数据库名称;
+                                DataModel<Model>.Current.清单信息.原投标清单数据库名称 = "";
                                 ServiceManager.LoggerFacade.Error("清单检查不通过，请仔细核对！", null);
                                 GMessageHelper.ShowFailInfo("清单检查不通过，请仔细核对！");
                                 GFileHelper.FileDelete(templateDB, 5);
@@ -213,8 +215,10 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                             //5.转换成PDF
                             if (!ChangeToPDF(import, templateDB, templateXmlPath))
                             {
-                                return;
+                                throw new Exception("清单转换PDF失败");
                             }
+                            // The new database is in use from here on and is no longer undone.
+                            newDBPath = null;
                             ServiceManager.LoggerFacade.Error("5.转换成PDF,耗时：" + sw.Elapsed, null);
 
                             sw.Reset();
@@ -274,6 +278,14 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                     }
                     catch (Exception exception)
                     {
+                        // A failure after the switch to the new database puts the previous one
+                        // back and deletes the new copy, as a failed rule check does.
+                        if (newDBPath != null && DataModel<Model>.Current.清单信息.投标清单数据库名称 == Path.GetFileName(newDBPath))
+                        {
+                            DataModel<Model>.Current.清单信息.投标清单数据库名称 = DataModel<Model>.Current.清单信息.原投标清单数据库名称;
+                            DataModel<Model>.Current.清单信息.原投标清单数据库名称 = "";
+                            GFileHelper.FileDelete(newDBPath, 5);
+                        }
                         //文件解析异常
                         ServiceManager.LoggerFacade.Error(exception);
                         // The warning is shown on the UI thread. The exception has already been
@@ -333,10 +345,10 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
         /// <returns></returns>
         private bool ChangeToPDF(XmlImportService import, string dbPath, string reportPath)
         {
+            var sw = Stopwatch.StartNew();
             // Bid details are copied into the model before the report is built, so they are
             // updated even when PDF creation returns false.
             SynInfo(import, dbPath);
-            var sw = Stopwatch.StartNew();
             ServiceManager.LoggerFacade.Error("5.1 同步清单中的信息，耗时:" + sw.Elapsed, null);
 
             sw.Reset();
@@ -364,7 +376,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
             var reportGenerator = new ReportController();
 
             // The PDF is written to the navigation bar's FilePath. If this returns false, the
-            // import stops without a message from this page.
+            // import is undone and reported as failed.
             return reportGenerator.CreatePDF(xlsReport, 清单NavBar.FilePath);
         }
 

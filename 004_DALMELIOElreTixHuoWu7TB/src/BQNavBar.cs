@@ -326,11 +326,11 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
             {
                 string f = System.IO.Path.ChangeExtension(FilePath, FileExt.投标清单);
                 if (!File.Exists(f) && !File.Exists(FilePath))
+                {
                     count++;
-                // This test looks at the running total, so errors from the page model or from
-                // validation count towards the 2 as well.
-                if (count == 2)//当前工程量清单和投标清单都不存在
-                    count--;//不是错误，应允许下一步
+                    if (count == 2)//当前工程量清单和投标清单都不存在
+                        count--;//不是错误，应允许下一步
+                }
             }
             #endregion
             // The total is stored in ErrorCount as well as returned, so bindings see it.

@@ -113,11 +113,11 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
         public string 标段名称 => Framework.DataModel<Model>.Current.投标信息.标段名称;
 
         /// <summary>
-        /// For a consortium bid ("是"), the name is that of the first 联合体列表 member whose 角色 is 牵头人.
-        /// Otherwise it is the bidder's own 投标单位名称.
+        /// For a consortium bid ("是"), the name is that of the first 联合体列表 member whose 角色 is 牵头人,
+        /// or null while there is none. Otherwise it is the bidder's own 投标单位名称.
         /// </summary>
         public string 投标单位名称 => Framework.DataModel<Model>.Current.投标信息.是否联合体投标 == "是" ?
-            Framework.DataModel<Model>.Current.投标信息.联合体列表.Where(p => p.角色 == "牵头人").FirstOrDefault().单位名称 :
+            Framework.DataModel<Model>.Current.投标信息.联合体列表.Where(p => p.角色 == "牵头人").FirstOrDefault()?.单位名称 :
             Framework.DataModel<Model>.Current.投标信息.投标单位名称;
 
         /// <summary>
@@ -503,7 +503,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                         材料信息 clxxInfo = new 材料信息();
                         // Name and type come from the first attachment. The children are then
                         // grouped by 材料名称 as for persons.
-                        clxxInfo.资料名称 = cwinfo.附件.FirstOrDefault().材料名称;
+                        clxxInfo.资料名称 = cwinfo.附件.FirstOrDefault()?.材料名称;
                         clxxInfo.名字 = "";
                         clxxInfo.资料类型 = cwinfo.附件?.FirstOrDefault()?.文件类型;
                         clxxInfo.唯一标识 = cwinfo.唯一标识;
@@ -790,17 +790,17 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
 
                     if (File.Exists(dir + "\\二十一、其他材料（技术文件）.pdf"))
                     {
-                        // Numbered after the technical files. With three nodes this is "5.4", a
-                        // header-style row with no signature or hash, followed by its signed child
-                        // "5.4.1". With no nodes it is "5.1".
-                        Files.Add(GetTbFile("二十一、其他材料（技术文件）", "12", "二十一、其他材料（技术文件）.pdf", $"5.{DataModel<Model>.Current.技术文件.Count + 1}", "", "1", ""));
-                        Files.Add(GetTbFile("二十一、其他材料（技术文件）", "12", "二十一、其他材料（技术文件）.pdf", $"5.{DataModel<Model>.Current.技术文件.Count + 1}.1", SignPDFFile(WorkDir("标书\\投标文件\\BiaoShu\\二十一、其他材料（技术文件）.pdf")), "1", WorkDir("标书\\投标文件\\BiaoShu\\二十一、其他材料（技术文件）.pdf")));
+                        // Numbered after the technical files, under their header "4". With three
+                        // nodes this is "4.4", a header-style row with no signature or hash,
+                        // followed by its signed child "4.4.1". With no nodes it is "4.1".
+                        Files.Add(GetTbFile("二十一、其他材料（技术文件）", "12", "二十一、其他材料（技术文件）.pdf", $"4.{DataModel<Model>.Current.技术文件.Count + 1}", "", "1", ""));
+                        Files.Add(GetTbFile("二十一、其他材料（技术文件）", "12", "二十一、其他材料（技术文件）.pdf", $"4.{DataModel<Model>.Current.技术文件.Count + 1}.1", SignPDFFile(WorkDir("标书\\投标文件\\BiaoShu\\二十一、其他材料（技术文件）.pdf")), "1", WorkDir("标书\\投标文件\\BiaoShu\\二十一、其他材料（技术文件）.pdf")));
                     }
 
                     if (File.Exists(dir + "\\二十六、其他材料（技术文件）.pdf"))
                     {
-                        Files.Add(GetTbFile("二十六、其他材料（技术文件）", "12", "二十六、其他材料（技术文件）.pdf", $"5.{DataModel<Model>.Current.技术文件.Count + 1}", "", "1", ""));
-                        Files.Add(GetTbFile("二十六、其他材料（技术文件）", "12", "二十六、其他材料（技术文件）.pdf", $"5.{DataModel<Model>.Current.技术文件.Count + 1}.1", SignPDFFile(WorkDir("标书\\投标文件\\BiaoShu\\二十六、其他材料（技术文件）.pdf")), "1", WorkDir("标书\\投标文件\\BiaoShu\\二十六、其他材料（技术文件）.pdf")));
+                        Files.Add(GetTbFile("二十六、其他材料（技术文件）", "12", "二十六、其他材料（技术文件）.pdf", $"4.{DataModel<Model>.Current.技术文件.Count + 1}", "", "1", ""));
+                        Files.Add(GetTbFile("二十六、其他材料（技术文件）", "12", "二十六、其他材料（技术文件）.pdf", $"4.{DataModel<Model>.Current.技术文件.Count + 1}.1", SignPDFFile(WorkDir("标书\\投标文件\\BiaoShu\\二十六、其他材料（技术文件）.pdf")), "1", WorkDir("标书\\投标文件\\BiaoShu\\二十六、其他材料（技术文件）.pdf")));
                     }
                     // Appended last but numbered "3.12", inside the business section, so list
                     // order and 文件目录结构 order differ.
@@ -995,14 +995,15 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
         {
             // The result is the SHA-1 as 40 uppercase hex digits without dashes; for example,
             // bytes 0A FF become "0AFF".
-            System.Security.Cryptography.SHA1 sha1 = System.Security.Cryptography.SHA1.Create();
+            using (System.Security.Cryptography.SHA1 sha1 = System.Security.Cryptography.SHA1.Create())
             // The FileStream(path, FileMode.Open) constructor requests read-write access. A
             // read-only file, or one another process holds open without write sharing, makes it
-            // throw.
-            System.IO.FileStream file = new System.IO.FileStream(path, System.IO.FileMode.Open);
-            byte[] retVal = sha1.ComputeHash(file);
-            file.Close();
-            return BitConverter.ToString(retVal).Replace("-", "");
+            // throw. The stream is closed even when reading fails.
+            using (System.IO.FileStream file = new System.IO.FileStream(path, System.IO.FileMode.Open))
+            {
+                byte[] retVal = sha1.ComputeHash(file);
+                return BitConverter.ToString(retVal).Replace("-", "");
+            }
         }
 
         /// <summary>

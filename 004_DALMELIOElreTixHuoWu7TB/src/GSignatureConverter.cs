@@ -104,7 +104,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
             if (File.Exists(path)) outlines.Add(new Outline { title = "总说明", target = path });
             path = Path.Combine(ServiceManager.SlnService.CurrentSln.WorkDir, sort.Name(), bidguid, "工程量清单.pdf");
             // The bill file is mandatory, and a missing one aborts before anything is merged.
-            if (!File.Exists(path)) throw new Exception(string.Format("标段：{0}缺失文件[清单.pdf]", bidname));
+            if (!File.Exists(path)) throw new Exception(string.Format("标段：{0}缺失文件[工程量清单.pdf]", bidname));
             outlines.Add(new Outline { title = sort.Name(), target = path });
             string temp = Path.Combine(ServiceManager.ExesRoot, "temp.pdf");
             PDFHelper.MergePdfFilesInsertFileName(temp, dest, outlines, isContaisCover, isContainsPageNo, isContainsCatalog, PDFHelper.InsertNewLines(watermark, 94));
@@ -137,8 +137,8 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
             if (File.Exists(path)) outlines.Add(new Outline { title = "封面", target = path });
             path = Path.Combine(ServiceManager.SlnService.CurrentSln.WorkDir, sort.Name(), bidguid, "总说明.pdf");
             if (File.Exists(path)) outlines.Add(new Outline { title = "总说明", target = path });
-            path = Path.Combine(ServiceManager.SlnService.CurrentSln.WorkDir, sort.Name(), bidguid, "清单.pdf");
-            if (!File.Exists(path)) throw new Exception(string.Format("标段：{0}缺失文件[清单.pdf]", bidname));
+            path = Path.Combine(ServiceManager.SlnService.CurrentSln.WorkDir, sort.Name(), bidguid, "工程量清单.pdf");
+            if (!File.Exists(path)) throw new Exception(string.Format("标段：{0}缺失文件[工程量清单.pdf]", bidname));
             outlines.Add(new Outline { title = sort.Name(), target = path });
             string temp = Path.Combine(ServiceManager.ExesRoot, "temp.pdf");
             PDFHelper.MergePdfFilesInsertFileName(temp, dest, outlines, isContaisCover, isContainsPageNo, isContainsCatalog, PDFHelper.InsertNewLines(watermark, 100));

@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using DALMELIO.BidderPkg;
+using DALMELIO.ComnPkg;
 using DALMELIO.CompanyPkg;
 using DALMELIO.ElreTix.Common;
 using DALMELIO.ElreTix.HuoWu7.TB;
@@ -77,6 +78,8 @@ namespace DALMELIO.Tests
             using (var merged = PdfReader.Open(Path.Combine(dir, "示范文本", "二、企业基本信息.pdf"), PdfDocumentOpenMode.Modify))
                 Assert.Equal(10, merged.Outlines.Count);
             Assert.True(File.Exists(Path.Combine(dir, "投标清单", "签章投标清单.pdf")));
+            // 另一重载读同一个清单文件
+            Assert.Equal(Path.Combine(dir, "投标清单", "签章投标清单.pdf"), GSignatureConverter.BQItemToPDF(false, "", "一标段", BQSort.投标清单, false, false, false, ""));
             Assert.True(File.Exists(Path.Combine(dir, "投标清单", "封面.pdf")));
         }
 
@@ -87,14 +90,18 @@ namespace DALMELIO.Tests
             var biaoShu = Path.Combine(dir, "标书", "投标文件", "BiaoShu");
             Directory.CreateDirectory(biaoShu);
             Directory.CreateDirectory(Path.Combine(dir, "示范文本"));
-            foreach (var f in new[] { "一、封面", "二、企业基本信息", "十一、投标函", "技术方案" })
+            foreach (var f in new[] { "一、封面", "二、企业基本信息", "十一、投标函", "技术方案", "二十一、其他材料（技术文件）" })
                 File.Copy(Pdf(Path.Combine("示范文本", f + ".pdf")), Path.Combine(biaoShu, f + ".pdf"));
             M.开标一览表.Add(new BidOpening { 序号 = "1", 列名称 = "质量标准", 类型 = "质量标准", 列内容 = "合格" });
+            // 选中的财务状况尚无附件
+            G7QYK.企业.Add(new QYK企业 { 企业名称 = "甲公司", 财务状况 = { new QYK企业财务状况 { 是否选中 = new g7bool(true) } } });
 
             var data = new DataInterfaceModel();
             Assert.Equal(3, data.机器码.Split('@').Length - 1);
             var files = data.投标文件列表;
             Assert.Contains(files, f => f.投标文件名 == "一、封面" && f.文件HASH != "" && f.文件签名信息 != "");
+            // 其他技术材料编在技术文件（4）之下
+            Assert.Equal(new[] { "4.2", "4.2.1" }, files.Where(f => f.投标文件名 == "二十一、其他材料（技术文件）").Select(f => f.文件目录结构));
             var tbXml = Path.Combine(dir, "标书", "投标文件", "TB.xml");
             GIssuance.Xml.RunCompile(Path.Combine(dir, "标书生成", "模板", "TB.xml"), tbXml, data, null);
             GIssuance.Xsd.Validate(tbXml, Path.Combine(dir, "标书生成", "标准-投标文件接口.xsd"));
@@ -102,6 +109,10 @@ namespace DALMELIO.Tests
             tb.Load(tbXml);
             Assert.Equal("电梯采购", tb.SelectSingleNode("XiangMuInfo/TBInfo/@XiangMuName").Value);
             Assert.Equal("1/质量标准/质量标准/合格", string.Join("/", tb.SelectSingleNode("XiangMuInfo/KaiBiao/KBInfoMx").Attributes.Cast<XmlAttribute>().Select(a => a.Value)));
+
+            // 联合体投标尚未选定牵头人
+            M.投标信息.是否联合体投标 = "是";
+            Assert.Null(data.投标单位名称);
         }
     }
 }

@@ -389,7 +389,7 @@ namespace DALMELIO.RegionService
                 Debugger.Launch();
             }
             //只将DOC或DOCX文件转为PDF文件
-            if (!new[] { ".doc", ".docx" }.Contains(Path.GetExtension(sourceword).ToLower()) || Path.GetExtension(destpdf).ToLower() != ".pdf")
+            if (!DocumentHelper.IsType(sourceword, FileExt.DOC + "|" + FileExt.DOCX) || !DocumentHelper.IsType(destpdf, FileExt.PDF))
             {
                 throw new Exception("只能将doc、docx格式的文件转换为pdf文件。");
             }

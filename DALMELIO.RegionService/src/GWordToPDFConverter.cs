@@ -28,9 +28,9 @@ namespace DALMELIO.RegionService
 
                 try
                 {
-                    // The format is passed as a bare number to the late-bound WPS call. The color
-                    // and bookmark arguments are not used on this path.
-                    doc.ExportAsFixedFormat(dest, 17);
+                    // The format is passed as a number to the late-bound WPS call. The color and
+                    // bookmark arguments are not used on this path.
+                    doc.ExportAsFixedFormat(dest, (int)WdExportFormat.wdExportFormatPDF);
                 }
                 finally
                 {

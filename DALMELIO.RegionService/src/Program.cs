@@ -30,12 +30,12 @@ namespace DALMELIO.RegionService
             try
             {
                 #region 检查重复启动、加载参数
-                // Expected arguments are the parent process id, the service key and the display
-                // name, in that order. Any other count aborts startup, and the error goes to the
+                // Expected arguments are the parent process id, the service url and the service
+                // key, in that order. Any other count aborts startup, and the error goes to the
                 // log file.
                 if (args == null || args.Length != 3) throw new Exception("启动参数不符合规范要求");
-                var key = args[1];
-                var service_display = args[2];
+                var service_url = args[1];
+                var service_key = args[2];
                 ParentProcessId = int.Parse(args[0]);
                 #endregion
 
@@ -59,9 +59,9 @@ namespace DALMELIO.RegionService
                 #region 主函数逻辑
 
                 // This must run before any UI starts. The Global\ prefix makes the name unique
-                // across sessions, so a second start with the same key throws and exits through
+                // across sessions, so a second start with the same url throws and exits through
                 // the log path.
-                CheckProcessMutex($"Global\\{key}");
+                CheckProcessMutex($"Global\\{service_url}");
 
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
@@ -73,7 +73,7 @@ namespace DALMELIO.RegionService
                 // is disposed at once: under Mono an undisposed one keeps a dead parent "found".
                 IntPtr parentHandle;
                 using (var parent = Process.GetProcessById(ParentProcessId)) parentHandle = parent.MainWindowHandle;
-                Application.Run(new frmRegistService(key, service_display, parentHandle));
+                Application.Run(new frmRegistService(service_url, service_key, parentHandle));
 
                 #endregion
             }
@@ -89,12 +89,11 @@ namespace DALMELIO.RegionService
         /// <param name="mark"></param>
         static void CheckProcessMutex(string mark)
         {
-            bool tmp = false;
-            Mutex mutex = new Mutex(true, mark, out tmp);
+            bool createdNew = false;
             // The mutex is stored in a static field, so it stays owned and reachable for the whole
             // process lifetime.
-            ProcessMutex = mutex;
-            if (!tmp) throw new Exception($"已存在标识为[{mark}]的进程，不再重复启动");
+            ProcessMutex = new Mutex(true, mark, out createdNew);
+            if (!createdNew) throw new Exception($"已存在标识为[{mark}]的进程，不再重复启动");
         }
 
         /// <summary>

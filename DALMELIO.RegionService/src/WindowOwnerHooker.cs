@@ -60,27 +60,26 @@ namespace DALMELIO.RegionService
         private static DALMELIO.Framework.WinAPIHelper.CBTProc WH_CBT_OwnerHookProc;
         private static IntPtr WH_CBT_OwnerHookerCallBack(int nCode, IntPtr wParam, IntPtr lParam)
         {
-            // nCode is compared with HCBT_ACTIVATE's numeric value 5. That constant shares the
-            // value with WH_CBT, so this branch handles window activation. For that code, wParam
-            // is the window being activated.
-            if (nCode == WH_CBT && _parent != IntPtr.Zero)
+            // This branch handles window activation. For that code, wParam is the window being
+            // activated.
+            if (nCode == HCBT_ACTIVATE && _parent != IntPtr.Zero)
             {
                 // The registered owner window is never re-owned to itself.
                 if (wParam == _parent) return WinAPIHelper.CallNextHookEx(_hhk, nCode, wParam, lParam);
 
                 StringBuilder sb1 = new StringBuilder(512);
                 WinAPIHelper.GetWindowText(wParam, sb1, sb1.Capacity);
-                var clsname = sb1.ToString();
-                if (!string.IsNullOrEmpty(clsname))
+                var windowText = sb1.ToString();
+                if (!string.IsNullOrEmpty(windowText))
                 {
                     // Windows whose text starts with this prefix are left with their current
                     // owner.
-                    if (clsname.StartsWith("frmGeb7UnHook")) return WinAPIHelper.CallNextHookEx(_hhk, nCode, wParam, lParam);
+                    if (windowText.StartsWith("frmGeb7UnHook")) return WinAPIHelper.CallNextHookEx(_hhk, nCode, wParam, lParam);
                 }
                 int GWL_HWNDPARENT = (-8);
                 var ret = WinAPIHelper.GetWindowLong(wParam, GWL_HWNDPARENT);
                 {
-                    _isProcessServiceBg = clsname == "frmProcessServiceBg";
+                    _isProcessServiceBg = windowText == "frmProcessServiceBg";
                     // Unowned windows always get the parent as owner. The frmProcessServiceBg
                     // window also gets it when it is owned by some other window.
                     if ((_isProcessServiceBg && ret != _parent) || ret == IntPtr.Zero)

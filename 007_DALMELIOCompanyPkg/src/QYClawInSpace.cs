@@ -39,9 +39,9 @@ namespace DALMELIO.CompanyPkg
             File.WriteAllText(dbPath, value);
             
             //更新企业库json
-            var ss = value.DeserializeObject<WebQY>();
-            G7WebQYK.FillYYZZ(ss);
-            G7WebQYK.FillQYZZ(ss);
+            var webQY = value.DeserializeObject<WebQY>();
+            G7WebQYK.FillYYZZ(webQY);
+            G7WebQYK.FillQYZZ(webQY);
             // Raised after both fills so listeners see the business licence and the qualifications
             // together.
             G7QYK.RaiseChanged();

@@ -281,13 +281,13 @@ namespace DALMELIO.CompanyPkg
         /// </summary>
         public static void SetIsCheckedTo<T>(this G7QYKCollection<T> source, bool ischk) where T : QYKModel
         {
-            foreach (T local in source)
+            foreach (T item in source)
             {
                 // Only items whose 是否选中.Edit is true are changed; items with Edit false keep their
                 // current selection, so this can leave a list partly selected.
-                if (local.是否选中.Edit)
+                if (item.是否选中.Edit)
                 {
-                    local.是否选中 = (g7bool)ischk;
+                    item.是否选中 = (g7bool)ischk;
                 }
             }
         }
@@ -299,7 +299,7 @@ namespace DALMELIO.CompanyPkg
             // so the result is false.
             return ((source.Count > 0) && (source.Count<T>(delegate (T p)
             {
-                return !(bool)p.是否选中;
+                return !p.是否选中;
             }) == 0));
         }
 
@@ -309,15 +309,15 @@ namespace DALMELIO.CompanyPkg
         /// </summary>
         public static void MergeQYK_SelectedItem<T>(this G7QYKCollection<T> source, G7QYKCollection<T> dest) where T : QYKModel
         {
-            foreach (T local in dest)
+            foreach (T item in dest)
             {
                 // Matching uses ordinal string equality on 唯一标识, and FirstOrDefault takes the
                 // first match, so any duplicate ids in source after the first are never consulted.
-                T local2 = source.FirstOrDefault<T>(p => p.唯一标识 == local.唯一标识);
+                T match = source.FirstOrDefault<T>(p => p.唯一标识 == item.唯一标识);
                 // A dest item with no match in source is always reset to unselected, even if it
                 // was selected before. A matched item receives the same g7bool instance as the
                 // source item, not a new one.
-                local.是否选中 = (local2 == null) ? new g7bool(false) : local2.是否选中;
+                item.是否选中 = (match == null) ? new g7bool(false) : match.是否选中;
             }
         }
     }

@@ -30,8 +30,7 @@ namespace DALMELIO.CompanyPkg
             // companies again, otherwise the returned items may lack the names set above. The
             // result is a new collection holding the same item objects in source order. An empty
             // source or no selected items gives an empty collection.
-            ObservableCollection<TResult> c = new ObservableCollection<TResult>(source.SelectMany(selector).Where(p=>p.是否选中));
-            return c;
+            return new ObservableCollection<TResult>(source.SelectMany(selector).Where(p=>p.是否选中));
         }
        
      

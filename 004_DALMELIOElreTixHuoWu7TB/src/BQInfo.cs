@@ -205,12 +205,12 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
         }
         public string 投标人法定代表人或其授权人
         {
-            get { return _BBRNJUQUANRRXM; }
+            get { return _BidderLegalRepresentativeOrAgent; }
             set
             {
-                if (string.Equals(_BBRNJUQUANRRXM, value, StringComparison.Ordinal)) return;
+                if (string.Equals(_BidderLegalRepresentativeOrAgent, value, StringComparison.Ordinal)) return;
 
-                _BBRNJUQUANRRXM = value;
+                _BidderLegalRepresentativeOrAgent = value;
                 RaisePropertyChanged("投标人法定代表人或其授权人");
             }
         }
@@ -326,7 +326,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
         private string _QDFillinDate;
         private string _BidDescription;
         private string _TotalPrice;
-        private string _BBRNJUQUANRRXM;
+        private string _BidderLegalRepresentativeOrAgent;
         private string _TenderDocPreparerName;
         private string _DeductRegulationsWorkSafetyCivilizationPrice;
         private string _RegulationsPrice;

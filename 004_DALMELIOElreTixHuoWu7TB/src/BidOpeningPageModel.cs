@@ -12,9 +12,9 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
   /// </summary>
   public class BidOpeningPageModel : WpfPageModel
   {
-    private CPM_开标一览表 ed = new CPM_开标一览表();
+    private CPM_开标一览表 开标一览表_ = new CPM_开标一览表();
 
-    public CPM_开标一览表 开标一览表 { get { return ed; } set { if (Equals(ed, value)) return; ed = value; RaisePropertyChanged("开标一览表"); } }
+    public CPM_开标一览表 开标一览表 { get { return 开标一览表_; } set { if (Equals(开标一览表_, value)) return; 开标一览表_ = value; RaisePropertyChanged("开标一览表"); } }
 
     public override int SumErrorCount()
     {

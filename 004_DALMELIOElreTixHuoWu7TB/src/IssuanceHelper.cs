@@ -81,15 +81,14 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                         // Read the machine code before any files are touched, so a failure stops
                         // the build with a clear message. The same value later feeds
                         // MachineKeyHash.
-                        var xx = dataInterface.机器码;
+                        _ = dataInterface.机器码;
                     }
                     catch (Exception ex)
                     {
                         throw new Exception("获取机器码信息异常：" + ex.Message);
                     }
 
-                    var str = WorkDir("示范文本\\");
-                    var files = System.IO.Directory.GetFiles(str);
+                    var files = System.IO.Directory.GetFiles(WorkDir("示范文本\\"));
                     var OutFileBid = filename;
                     // Clear the whole 标书 folder so files left over from an earlier run are not
                     // zipped into the new package.
@@ -169,7 +168,6 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
 
                     pTask.Percent = 70;
                     pTask.WorkName = "标书文件拷贝";
-                    string tempstr = DateTime.Now.ToString("yyyyMMddHHmmssfff");
 
                     if (ServiceManager.IsDebug)
                     {

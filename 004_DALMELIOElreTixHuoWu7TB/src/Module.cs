@@ -276,7 +276,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                 {
                     (flowBQ.PageModel as NavTreeMainPageModel).WorkPad = null;
                     (flowBQ.PageModel as NavTreeMainPageModel).NavTree = ConvertFilesHelper.RunConvert();
-                    var sumError = (flowBQ.PageModel as NavTreeMainPageModel).SumErrorCount();
+                    (flowBQ.PageModel as NavTreeMainPageModel).SumErrorCount();
                     ServiceManager.WorkBenchService.OpenPage(flowBQ);
                 }
             }
@@ -291,7 +291,6 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                 Command = sender =>
                 {
                     ObservableCollection<NavMenu> navMenus = new ObservableCollection<NavMenu>();
-                    FileGet fg = new FileGet();
                     List<FileInfo> listfiles = FileGet.getFile(ServiceManager.SlnService.CurrentSln.WorkDir + @"\招标书\GEFile", ".pdf", true, false);
                     string filePath = "";
                     string fileName = "";
@@ -423,7 +422,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
         /// <returns></returns>
         private bool CheckIsCanUpdate()
         {
-            bool bl = true;
+            bool canUpdate = true;
             try
             {
                 if ((DataModel<Model>.Current.项目信息.是否接受联合体投标 == "是" || DataModel<Model>.Current.项目信息.是否接受联合体投标 == "接受") && DataModel<Model>.Current.投标信息.是否联合体投标 == "是")
@@ -431,21 +430,21 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                     foreach (ConsortiumBid item in DataModel<Model>.Current.投标信息.联合体列表)
                     {
                         if (string.IsNullOrEmpty(item.锁序列号))
-                            bl = false;
+                            canUpdate = false;
                     }
                 }
                 else
                 {
                     //判断投标单位锁序列号是否为空
                     if (string.IsNullOrEmpty(DataModel<Model>.Current.投标信息.投标单位锁序列号))
-                        bl = false;
+                        canUpdate = false;
                 }
             }
             catch
             {
-                bl = false;
+                canUpdate = false;
             }
-            return bl;
+            return canUpdate;
         }
 
         /// <summary>
@@ -468,10 +467,10 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                 xmlInfo.LoadXml(EnterResult);
                 // This throws if the reply has no ZhengType or no A0 Main node, and the catch then
                 // reports that the sync failed.
-                var ina = xmlInfo.SelectSingleNode("ZhengType").SelectSingleNode("Main[@Type='A0']").ChildNodes;
+                var a0Items = xmlInfo.SelectSingleNode("ZhengType").SelectSingleNode("Main[@Type='A0']").ChildNodes;
 
                 //对获取的XML数据分析，如果原来存在该企业，则更新企业库列表，否则直接添加企业库数据
-                if (ina.Count <= 0)
+                if (a0Items.Count <= 0)
                 {
                     result = CAName + "：未在企业库中找到该企业信息，请核实";
                 }
@@ -691,17 +690,17 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                     DataModel<Model>.Current.开标一览表.Clear();
                     foreach (XmlElement item in list)
                     {
-                        BidOpening bo = new BidOpening();
+                        BidOpening bidOpening = new BidOpening();
                         if (item.GetAttribute("MC") == "质量标准")
                         {
-                            bo.列内容 = "";
-                            bo.RowEdit = true;
+                            bidOpening.列内容 = "";
+                            bidOpening.RowEdit = true;
                         }
 
-                        bo.序号 = item.GetAttribute("ID");
-                        bo.列名称 = item.GetAttribute("MC");
-                        bo.类型 = item.GetAttribute("Type");
-                        DataModel<Model>.Current.开标一览表.Add(bo);
+                        bidOpening.序号 = item.GetAttribute("ID");
+                        bidOpening.列名称 = item.GetAttribute("MC");
+                        bidOpening.类型 = item.GetAttribute("Type");
+                        DataModel<Model>.Current.开标一览表.Add(bidOpening);
                     }
 
                     // These FirstOrDefault calls assume the tender's KBInfoMX rows include
@@ -716,13 +715,13 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                 {
                     // Price-sheet tenders always use this fixed four-row opening table in place of
                     // the one in the tender file.
-                    ObservableCollection<BidOpening> dingcheng = new ObservableCollection<BidOpening>();
-                    dingcheng.Add(new BidOpening() { 列名称 = "投标总价（元）", 序号 = "1", 列内容 = "", RowDelete = false, RowEdit = false });
-                    dingcheng.Add(new BidOpening() { 列名称 = "质量标准", 序号 = "2", 列内容 = "合格", RowDelete = false, RowEdit = false });
-                    dingcheng.Add(new BidOpening() { 列名称 = "工期（日历天）", 序号 = "3", 列内容 = "", RowDelete = false, RowEdit = true });
-                    dingcheng.Add(new BidOpening() { 列名称 = "项目负责人", 序号 = "4", 列内容 = "", RowDelete = false, RowEdit = false });
+                    ObservableCollection<BidOpening> fixedTable = new ObservableCollection<BidOpening>();
+                    fixedTable.Add(new BidOpening() { 列名称 = "投标总价（元）", 序号 = "1", 列内容 = "", RowDelete = false, RowEdit = false });
+                    fixedTable.Add(new BidOpening() { 列名称 = "质量标准", 序号 = "2", 列内容 = "合格", RowDelete = false, RowEdit = false });
+                    fixedTable.Add(new BidOpening() { 列名称 = "工期（日历天）", 序号 = "3", 列内容 = "", RowDelete = false, RowEdit = true });
+                    fixedTable.Add(new BidOpening() { 列名称 = "项目负责人", 序号 = "4", 列内容 = "", RowDelete = false, RowEdit = false });
                     DataModel<Model>.Current.开标一览表.Clear();
-                    DataModel<Model>.Current.开标一览表 = dingcheng;
+                    DataModel<Model>.Current.开标一览表 = fixedTable;
                     DataModel<Model>.Current.开标一览表.FirstOrDefault(p => p.列名称 == "投标总价（元）").RowEdit = false;
                 }
                 #endregion

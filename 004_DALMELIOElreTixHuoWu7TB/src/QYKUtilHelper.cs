@@ -42,8 +42,7 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
             // The 32 ASCII characters become 32 UTF-8 bytes, which Base64 turns into 44 characters
             // ending in one '=' pad.
             byte[] b = Encoding.UTF8.GetBytes(NewMD5Str);
-            string ret = Convert.ToBase64String(b);
-            return ret;
+            return Convert.ToBase64String(b);
         }
 
         /// <summary>
@@ -55,22 +54,14 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
             // SoftName through StampTime, so reordering or adding a field before signing changes
             // the code. Values are joined without URL encoding, so the signed text and the sent
             // text are identical.
-            string t1 = "SoftName=BRALETOR";
-            string t2 = "&DanWeiGuid=" + danWeiGuid;
-            string t3 = "&ClientGuid=" + clientGuid;
-            string t4 = "&DanWeiType=" + danWeiType;
-            string t5 = "&Type=" + type;
-            string t6 = "&FileCode=" + fileCode;
-            string t7 = "&FileGuid=" + fileGuid;
-            string t8 = "&StampTime=" + stampTime;
-            string postParam = t1 + t2 + t3 + t4 + t5 + t6 + t7 + t8;
+            string postParam = "SoftName=BRALETOR" + "&DanWeiGuid=" + danWeiGuid + "&ClientGuid=" + clientGuid
+                + "&DanWeiType=" + danWeiType + "&Type=" + type + "&FileCode=" + fileCode
+                + "&FileGuid=" + fileGuid + "&StampTime=" + stampTime;
             LoggerFacade.Error("----------8.1-----------");
             string validateCodeStr = GetValidateCode(postParam, sn);
             LoggerFacade.Error("----------8.2-----------");
             // The p parameter is appended after signing, so it is not part of its own input.
-            var t15 = "&p=" + validateCodeStr;
-            string param = postParam + t15;
-            return baseUrl + param;
+            return baseUrl + postParam + "&p=" + validateCodeStr;
         }
 
         /// <summary>

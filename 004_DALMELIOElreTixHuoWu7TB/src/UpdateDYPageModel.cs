@@ -208,13 +208,13 @@ namespace DALMELIO.ElreTix.HuoWu7.TB
                             if (PS != null)
                             {
                                 if (PS.Count == 0) DataModel<Model>.Current.技术文件.Clear();
-                                foreach (XmlElement one1 in PS)
+                                foreach (XmlElement techCS in PS)
                                 {
                                     //我这里 PS 是按照硬编码 XML 加的 序列，如果招标文件技术标文档新增，需要修改的。
                                     //招标文件技术标专家评审模块集合 不是技术标文件模块集合
                                     //技术标文件模块集合，是按照 此集合加上技术标专家评分的部分
                                     //意味着 如果PS 不写入，那么 DataModel<Model>.Current.技术文件 集合则不生成，自然不生成相应的模块
-                                    string psvalue = one1.GetAttribute("Psys");
+                                    string psvalue = techCS.GetAttribute("Psys");
                                     psvalue = psvalue.Replace("\r", "").Replace("\n", "").Replace(";", "").Replace("/", "").Replace("\\", "").Replace(":", "").Replace(" * ", "").Replace(" ? ", "").Replace("\"", "").Replace("<", "").Replace(">", "").Replace("|", "");
                                     if (psvalue != "")
                                     {

@@ -38,8 +38,7 @@ namespace DALMELIO.ElreTix.HuoWu.TB
             // "ABC0O#S1#". Changing the separator, the order, the encoding or the casing changes
             // every code this produces. A null OrgData or sn is concatenated as an empty string.
             string orgStr = OrgData + "0O#" + sn + "#";
-            string md5Code = MD5Helper.GetMD5FromString(orgStr, Encoding.UTF8).ToUpper();
-            return md5Code;
+            return MD5Helper.GetMD5FromString(orgStr, Encoding.UTF8).ToUpper();
         }
         private static string changeString(string OrgData)
         {
